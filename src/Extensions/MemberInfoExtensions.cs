@@ -11,6 +11,14 @@ namespace Clarity.Framework.Extensions
     /// </summary>
     public static class MemberInfoExtensions
     {
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<(MemberInfo, Type, bool), Attribute[]> AttributeCache = new();
+
+        /// <summary>
+        /// 获得当前成员指定类型的自定义属性（按成员、类型与 inherit 缓存），未找到则为空数组。
+        /// </summary>
+        public static Attribute[] FastGetCustomAttributes(this MemberInfo @this, Type attributeType, bool inherit = false)
+            => AttributeCache.GetOrAdd((@this, attributeType, inherit), key => Attribute.GetCustomAttributes(key.Item1, key.Item2, key.Item3));
+
         /// <summary>
         /// 获得当前成员指定<typeparamref name="TAttribute"/>类型的自定义属性。
         /// </summary>

@@ -111,7 +111,7 @@ namespace Clarity.Framework.Helper
         /// <returns></returns>
         private static short GetHashIndex(char ch)
         {
-            return (short)((ulong)ch % ChineseCodes.Table.Length);
+            return (short)((ulong)ch % (ulong)ChineseCodes.Table.Length);
         }
 
         #endregion 辅助方法

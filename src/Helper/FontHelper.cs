@@ -32,21 +32,21 @@ namespace Clarity.Framework.Helper {
             }
         }
 
-        private static SKTypeface GetSKTypeface(string fontFile = DefaultFontName)
+        private static SKTypeface GetSKTypeface(string fontFile, SKFontStyle fontStyle)
         {
             try
             {
                 // Blank input or a default name gives the embedded font. Otherwise an existing
                 // file path is loaded from disk, and anything else is looked up as an installed
-                // family name.
+                // family name, in the face closest to the requested weight and slant.
                 if (!string.IsNullOrWhiteSpace(fontFile) && !DefaultFontNames.Contains(fontFile))
                 {
                     if (System.IO.File.Exists(fontFile))
                     {
-                        return SKFontManager.Default.CreateTypeface(fontFile, -1);
+                        return SKFontManager.Default.CreateTypeface(fontFile, 0);
                     }
 
-                    return SKFontManager.Default.MatchFamily(fontFile);
+                    return SKFontManager.Default.MatchFamily(fontFile, fontStyle);
                 }
 
                 return GetDefaultFont();
@@ -66,7 +66,7 @@ namespace Clarity.Framework.Helper {
                 // CreateCopy copies the bytes, so the caller's array may be changed afterwards.
                 using (SKData data = SKData.CreateCopy(fontBytes))
                 {
-                    return SKFontManager.Default.CreateTypeface(data, -1);
+                    return SKFontManager.Default.CreateTypeface(data, 0);
                 }
             }
             catch
@@ -82,7 +82,7 @@ namespace Clarity.Framework.Helper {
             {
 
                 // The stream is not disposed here; the caller keeps ownership of it.
-                return SKFontManager.Default.CreateTypeface(fontStream, -1);
+                return SKFontManager.Default.CreateTypeface(fontStream, 0);
 
             }
             catch
@@ -102,11 +102,8 @@ namespace Clarity.Framework.Helper {
         /// <returns></returns>
         public static SKFont CreateFont(string fontFile = DefaultFontName, int fontSize = 14, int weight = 400, SKFontStyleSlant slant = SKFontStyleSlant.Upright)
         {
-            var fontStyle = new SKFontStyle(weight, fontSize, slant);
-            var typeface = GetSKTypeface(fontFile);
-            // Picks the face in the loaded family that comes closest to the requested weight and
-            // slant.
-            typeface = SKFontManager.Default.MatchTypeface(typeface, fontStyle);
+            var fontStyle = new SKFontStyle(weight, (int)SKFontStyleWidth.Normal, slant);
+            var typeface = GetSKTypeface(fontFile, fontStyle);
 
             var font = new SKFont(typeface);
             font.Size = fontSize;
@@ -125,9 +122,8 @@ namespace Clarity.Framework.Helper {
         /// <returns></returns>
         public static SKFont CreateFont(byte[] fontBytes, int fontSize = 14, int weight = 400, SKFontStyleSlant slant = SKFontStyleSlant.Upright)
         {
-            var fontStyle = new SKFontStyle(weight, fontSize, slant);
+            // A typeface loaded from a file, bytes or a stream is kept as it is.
             var typeface = GetSKTypeface(fontBytes);
-            typeface = SKFontManager.Default.MatchTypeface(typeface, fontStyle);
 
             var font = new SKFont(typeface);
             font.Size = fontSize;
@@ -145,9 +141,8 @@ namespace Clarity.Framework.Helper {
         /// <returns></returns>
         public static SKFont CreateFont(Stream fontStream, int fontSize = 14, int weight = 400, SKFontStyleSlant slant = SKFontStyleSlant.Upright)
         {
-            var fontStyle = new SKFontStyle(weight, fontSize, slant);
+            // A typeface loaded from a file, bytes or a stream is kept as it is.
             var typeface = GetSKTypeface(fontStream);
-            typeface = SKFontManager.Default.MatchTypeface(typeface, fontStyle);
 
             var font = new SKFont(typeface);
             font.Size = fontSize;

@@ -555,7 +555,7 @@ namespace Clarity.Framework.Helper
         /// <param name="bodyParam">Http请求内容</param>
         /// <param name="header">设置请求头信息[如果想最大化防止被识别应该在其中设置User-Agent和请求来源Referer]</param>
         /// <param name="cancellationToken">取消Token</param>
-        public override async Task<(HttpResult result, byte[]? bytes)> DownloadAsync(HttpMethod method
+        public override async Task<(HttpResult, byte[]?)> DownloadAsync(HttpMethod method
             , string url
             , byte[]? bodyParam
             , Action<Dictionary<string, string>>? header = null
@@ -590,7 +590,7 @@ namespace Clarity.Framework.Helper
         /// <param name="bodyParam">Http请求内容</param>
         /// <param name="header">设置请求头信息[如果想最大化防止被识别应该在其中设置User-Agent和请求来源Referer]</param>
         /// <param name="cancellationToken">取消Token</param>
-        public override async Task<(HttpResult result, byte[]? bytes)> DownloadAsync(HttpMethod method
+        public override async Task<(HttpResult, byte[]?)> DownloadAsync(HttpMethod method
             , string url
             , string? bodyParam
             , Action<Dictionary<string, string>>? header = null
@@ -622,7 +622,7 @@ namespace Clarity.Framework.Helper
         /// <param name="bodyParam">Http请求内容</param>
         /// <param name="header">设置请求头信息[如果想最大化防止被识别应该在其中设置User-Agent和请求来源Referer]</param>
         /// <param name="cancellationToken">取消Token</param>
-        public override async Task<(HttpResult result, byte[]? bytes)> DownloadAsync(HttpMethod method
+        public override async Task<(HttpResult, byte[]?)> DownloadAsync(HttpMethod method
             , string url
             , Dictionary<string, string> bodyParam
             , Action<Dictionary<string, string>>? header = null

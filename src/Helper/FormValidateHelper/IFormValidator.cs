@@ -4,8 +4,14 @@ namespace Clarity.Framework.Helper.FormValidateHelper;
 
 public interface IFormValidator
 {
+    /// <summary>
+    /// Text to report when Validate returns false.
+    /// </summary>
     String Message { get; set; }
 
+    /// <summary>
+    /// 验证
+    /// </summary>
     Task<Boolean> Validate(Object value);
 }
 
