@@ -13,7 +13,7 @@ namespace Clarity.Framework.Helper
         /// <summary>
         /// 中緑色
         /// </summary>
-        public static SKColor MediumAquamarine { get { return new SKColor(102, 221, 170); } }
+        public static SKColor MediumAquamarine { get { return new SKColor(102, 205, 170); } }
 
         /// <summary>
         /// 適中藍色
@@ -38,7 +38,7 @@ namespace Clarity.Framework.Helper
         /// <summary>
         /// 適中板岩暗藍灰色
         /// </summary>
-        public static SKColor MediumSlateBlue { get { return new SKColor(107, 130, 205); } }
+        public static SKColor MediumSlateBlue { get { return new SKColor(123, 104, 238); } }
 
         /// <summary>
         /// 中春綠色
@@ -73,7 +73,7 @@ namespace Clarity.Framework.Helper
         /// <summary>
         /// 鹿皮色
         /// </summary>
-        public static SKColor Moccasin { get { return new SKColor(255, 222, 173); } }
+        public static SKColor Moccasin { get { return new SKColor(255, 228, 181); } }
 
         /// <summary>
         /// 納瓦霍白
@@ -188,7 +188,7 @@ namespace Clarity.Framework.Helper
         /// <summary>
         /// 淺鋼藍
         /// </summary>
-        public static SKColor LightSteelBlue { get { return new SKColor(176, 224, 230); } }
+        public static SKColor LightSteelBlue { get { return new SKColor(176, 196, 222); } }
 
         /// <summary>
         /// 淺黃
@@ -298,7 +298,7 @@ namespace Clarity.Framework.Helper
         /// <summary>
         /// 小麥色
         /// </summary>
-        public static SKColor Wheat { get { return new SKColor(222, 184, 135); } }
+        public static SKColor Wheat { get { return new SKColor(245, 222, 179); } }
 
         /// <summary>
         /// 白

@@ -220,19 +220,9 @@ public class GifManager : ImageManager
                                 {
                                     image.GifDisposeMethod = GifDisposeMethod.Background;
                                 }
-                                // Frame offsets and sizes are written into the frame's page
-                                // geometry so a frame smaller than the canvas keeps its place.
-                                if (image.BoundingBox != null)
-                                {
-                                    image.BoundingBox.X = item.X;
-                                    image.BoundingBox.Y = item.Y;
-                                    image.BoundingBox.Width = (uint)item.Width;
-                                    image.BoundingBox.Height = (uint)item.Height;
-                                }
-                                else
-                                {
-                                    item.SetImage(Clip(item.Image, 0 - item.X, 0 - item.Y, this.Width, this.Height));
-                                }
+                                // Frame offsets and the canvas size are written into the frame's
+                                // page geometry so a frame smaller than the canvas keeps its place.
+                                image.Page = new MagickGeometry(item.X, item.Y, (uint)this.Width, (uint)this.Height);
                                 // Fully transparent white becomes the transparent colour, so areas
                                 // cleared on decode stay see-through after encoding.
                                 image.Transparent(image.BackgroundColor);

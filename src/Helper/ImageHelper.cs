@@ -68,9 +68,9 @@ namespace Clarity.Framework.Helper
         {
             using var data = img.Encode();
             using var stream = data.AsStream();
-            // Reading format info moves the stream, so the frame manager gets a stream that may
-            // not be at its start.
+            // Reading format info moves the stream, so it is rewound for the frame manager.
             var info = new MagickImageInfo(stream);
+            stream.Position = 0;
             if (info != null && (info.Format == MagickFormat.Gif || info.Format == MagickFormat.APng) || info?.Format == MagickFormat.Gif87)
             {
                 return new GifManager(stream);
@@ -91,9 +91,11 @@ namespace Clarity.Framework.Helper
         /// </summary>
         public static ImageManager From(Stream stream, bool isCloseStream = false)
         {
-            // The stream is read for its format and then handed on without rewinding, so the
-            // chosen manager starts decoding wherever the read left the position.
+            // The stream is read for its format and then rewound to where it was, so the chosen
+            // manager decodes from the same start.
+            var position = stream.Position;
             var info = new MagickImageInfo(stream);
+            stream.Position = position;
             if (info != null && (info.Format == MagickFormat.Gif || info.Format == MagickFormat.APng) || info?.Format == MagickFormat.Gif87)
             {
                 return new GifManager(stream, isCloseStream);
