@@ -890,10 +890,9 @@ namespace Clarity.Framework.Helper
                     object? _ret = null;
                     try
                     {
-                        // Numeric text is tried first and boxed as int. Unboxing that to EnumType
-                        // only succeeds for enums whose underlying type is int. For other
-                        // underlying types the cast throws and the catch returns the zero value.
-                        _ret = int.Parse(data);
+                        // Numeric text is tried first and boxed as EnumType, whatever the enum's
+                        // underlying type.
+                        _ret = Enum.ToObject(typeof(EnumType), int.Parse(data));
                     }
                     catch
                     {
@@ -949,14 +948,12 @@ namespace Clarity.Framework.Helper
                     object _ret = _default;
                     try
                     {
-                        _ret = int.Parse(str);
+                        _ret = Enum.ToObject(typeof(EnumType), int.Parse(str));
                     }
                     catch
                     {
                         _ret = Enum.Parse(typeof(EnumType), str, true);
                     }
-                    // The same int unboxing rule applies. For an enum with a different underlying
-                    // type this throws and the default is used.
                     data = (EnumType)_ret;
                 }
                 catch
@@ -1059,7 +1056,7 @@ namespace Clarity.Framework.Helper
                 // The struct goes through its current-culture text form, so a double 1E+20 parses
                 // as decimal but enum names do not.
                 var data = this_.ToString() ?? "";
-                return decimal.Parse(data);
+                return decimal.Parse(data, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent);
             }
             catch
             {
@@ -1078,7 +1075,7 @@ namespace Clarity.Framework.Helper
             try
             {
                 var data = this_.ToString() ?? "";
-                return decimal.Parse(data);
+                return decimal.Parse(data, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent);
             }
             catch
             {
@@ -1865,7 +1862,7 @@ namespace Clarity.Framework.Helper
                     object? _ret = null;
                     try
                     {
-                        _ret = int.Parse(data);
+                        _ret = Enum.ToObject(typeof(EnumType), int.Parse(data));
                     }
                     catch
                     {
@@ -1909,7 +1906,7 @@ namespace Clarity.Framework.Helper
                     object _ret = _default;
                     try
                     {
-                        _ret = int.Parse(str);
+                        _ret = Enum.ToObject(typeof(EnumType), int.Parse(str));
                     }
                     catch
                     {

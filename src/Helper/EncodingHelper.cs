@@ -83,9 +83,9 @@ namespace Clarity.Framework.Helper
             {
                 foreach (char chr in @this)
                 {
-                    // A single safe character encodes to itself (length 1), so only escaped
-                    // characters change case.
-                    if (UrlEncode(chr.ToString()).Length > 1)
+                    // A safe character encodes to itself, so only escaped characters change
+                    // case.
+                    if (UrlEncode(chr.ToString()) != chr.ToString())
                     {
                         // Upper-casing the whole escape turns "%e4" into "%E4"; a space becomes
                         // "+", which case does not change.
@@ -110,7 +110,7 @@ namespace Clarity.Framework.Helper
             {
                 foreach (char chr in @this)
                 {
-                    if (UrlEncode(chr.ToString()).Length > 1)
+                    if (UrlEncode(chr.ToString()) != chr.ToString())
                     {
                         regStr.Append(UrlEncode(chr.ToString()).ToLower());
                     }
