@@ -16,7 +16,7 @@ public class ListCompare<T> : IEqualityComparer<T>
     }
 
     /// <summary>
-    /// Equality comes from the supplied function, while hashing uses the object's own GetHashCode.
+    /// Equality comes from the supplied function.
     /// </summary>
     public Boolean Equals(T x, T y)
     {
@@ -34,14 +34,14 @@ public class ListCompare<T> : IEqualityComparer<T>
     }
 
     /// <summary>
-    /// Items the function treats as equal but whose hashes differ are never compared by Distinct or
-    /// dictionaries, so the two must agree.
+    /// Items the function treats as equal must hash alike, and nothing but the function tells which
+    /// those are, so every item shares one hash and Distinct or dictionaries compare them all.
     /// </summary>
     public Int32 GetHashCode(T obj)
     {
         if (!ReferenceEquals(obj, null))
         {
-            return obj.GetHashCode();
+            return 0;
         }
 
         return String.Empty.GetHashCode();

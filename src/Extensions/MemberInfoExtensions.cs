@@ -56,8 +56,8 @@ namespace Clarity.Framework.Extensions
         public static string GetMemberInfoEnumDescription(this MemberInfo @this)
         {
             // ReSharper disable PossibleNullReferenceException
-            var enumType = @this.GetType();
-            var name = Enum.GetName(enumType, @this);
+            var enumType = @this.DeclaringType;
+            var name = enumType is { IsEnum: true } && @this is FieldInfo { IsStatic: true } field ? Enum.GetName(enumType, field.GetValue(null)) : null;
 
             if (name == null)
                 return @this.Name;

@@ -102,11 +102,11 @@ public static class ModelsExtensions
             System.Reflection.PropertyInfo propertyInfo = @this.GetType().GetProperty(columnName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
             if (propertyInfo != null)
             {
-                // Enums come back as a boxed int. The unboxing cast throws for non-int underlying
-                // types, which yields null.
+                // Enums come back as a boxed int. A value outside the int range throws, which
+                // yields null.
                 if (propertyInfo.PropertyType.IsEnum)
                 {
-                    value = (int?)propertyInfo.GetValue(@this, null);
+                    value = Convert.ToInt32(propertyInfo.GetValue(@this, null));
                 }
                 else if (propertyInfo.PropertyType == typeof(DateTime?))
                 {

@@ -141,10 +141,10 @@ public static class StreamExtensions
 			return ((MemoryStream)stream).ToArray();
 		}
 
-		// Position and Seek require a seekable stream. The original position is restored only
-		// after a complete read.
-		var position = stream.Position;
-		stream.Seek(0, SeekOrigin.Begin);
+		// A seekable stream is read from its start and its original position is restored only
+		// after a complete read; any other stream is read from where it is to its end.
+		var position = stream.CanSeek ? stream.Position : 0;
+		if (stream.CanSeek) stream.Seek(0, SeekOrigin.Begin);
 		var useCancellationToken = cancellationToken ?? CancellationToken.None;
 		using (var streamWriter = new MemoryStream())
 		{
@@ -161,7 +161,7 @@ public static class StreamExtensions
 
 				break;
 			}
-			stream.Position = position; // 读取后恢复原位置
+			if (stream.CanSeek) stream.Position = position; // 读取后恢复原位置
 			return streamWriter.ToArray();
 		}
 	}
