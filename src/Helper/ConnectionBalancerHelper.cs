@@ -282,9 +282,9 @@ namespace Clarity.Framework.Helper
             {
                 Weights = weights;
 
-                // Enumerable.Min throws on an empty array. The weighted balancer only builds this
-                // class when it has at least one entry.
-                minWeight = weights.Min();
+                // Only positive weights take part in a round, so a weight of 0 (or below) is
+                // never picked while a positive one exists.
+                minWeight = weights.Where(w => w > 0).DefaultIfEmpty(1).Min();
 
                 _states = new int[weights.Length];
                 _times = new int[weights.Length];

@@ -95,9 +95,8 @@ public class PageMessage
 
         reuestArray = reuestArray ?? new Dictionary<string, object?>();
 
-        // Checks values, not keys, so a placeholder under any key name counts. The value itself is
-        // later URL-encoded, so the braces may no longer match the "{PageIndex}" that
-        // GetPageShowItems replaces.
+        // Checks values, not keys, so a placeholder under any key name counts. The placeholder is
+        // kept unencoded below, so GetPageShowItems can replace it.
         if (!reuestArray.ContainsValue("{PageIndex}"))
         {
             // Add throws if a "page" key already exists with another value; a caller dictionary
@@ -158,7 +157,7 @@ public class PageMessage
                     {
                         url += "&";
                     }
-                    url += item.Key + "=" + EncodingHelper.UrlEncode(item.Value?.ToString() ?? "");
+                    url += item.Key + "=" + EncodingHelper.UrlEncode(item.Value?.ToString() ?? "").Replace("%7bPageIndex%7d", "{PageIndex}");
                     tmpIntI++;
                 }
             }
@@ -308,14 +307,13 @@ public class PageMessage
 
         long pageCurrent = PageCurrent;
 
-        // With zero pages this clamps to 0, and the next check does not raise it because it tests
-        // PageCurrent rather than the clamped value.
+        // With zero pages this clamps to 0, and the next check raises it back to 1.
         if (pageCurrent > PageCount)
         {
             pageCurrent = PageCount;
         }
 
-        if (PageCurrent < 1)
+        if (pageCurrent < 1)
         {
             pageCurrent = 1;
         }
@@ -407,8 +405,8 @@ public class PageMessage
             //隔多页的情况
             if (IsShowFirstLast)
             {
-                // The first-page button and ellipsis are added only when page 1 is outside the
-                // window, so page 1 never appears twice.
+                // The first-page button is added only when page 1 is outside the window, so page 1
+                // never appears twice, and the ellipsis only when pages are skipped after it.
                 if (start > 1)
                 {
                     //首页
@@ -419,12 +417,15 @@ public class PageMessage
                         , false
                         ));
 
-                    resultList.Add(new PageShowItem(PageItemStyle.Text
-                        , "..."
-                        , null
-                        , ""
-                        , false
-                        ));
+                    if (start > 2)
+                    {
+                        resultList.Add(new PageShowItem(PageItemStyle.Text
+                            , "..."
+                            , null
+                            , ""
+                            , false
+                            ));
+                    }
                 }
 
             }
@@ -460,7 +461,8 @@ public class PageMessage
                 // stops short of it.
                 if (end < PageCount)
                 {
-                    resultList.Add(new PageShowItem(PageItemStyle.Text, "...", null, "", false));
+                    if (end < PageCount - 1)
+                        resultList.Add(new PageShowItem(PageItemStyle.Text, "...", null, "", false));
 
                     //末页
                     resultList.Add(new PageShowItem(PageItemStyle.Button
@@ -479,9 +481,9 @@ public class PageMessage
         {
             resultList.Add(new PageShowItem(PageItemStyle.Button
                     , NextText
-                    , pageCurrent + 1 > PageCount ? PageCount : pageCurrent + 1
-                    , Url.Replace("{PageIndex}", (pageCurrent + 1 > PageCount ? PageCount : pageCurrent + 1).ToString() ?? "")
-                    , pageCurrent == PageCount
+                    , pageCurrent + 1 > PageCount ? pageCurrent : pageCurrent + 1
+                    , Url.Replace("{PageIndex}", (pageCurrent + 1 > PageCount ? pageCurrent : pageCurrent + 1).ToString() ?? "")
+                    , pageCurrent >= PageCount
                     ));
         }
 
