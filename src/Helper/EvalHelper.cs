@@ -249,8 +249,9 @@ public static class EvalHelper
         builderString.AppendLine("}");
         builderString.AppendLine("}");
         using MemoryStream memoryStream = new();
-        // Compiler diagnostics are dropped. A compile error only shows up as a false key.
-        EmitResult emitResult = CreatStream(memoryStream, nameSpace + "_Interim.dll", builderString.ToString(), assemblieList);
+        // Compiler diagnostics are dropped. A compile error only shows up as a false key. The
+        // assembly of System.Data, which the source above imports, is always referenced.
+        EmitResult emitResult = CreatStream(memoryStream, nameSpace + "_Interim.dll", builderString.ToString(), (assemblieList ?? []).Concat([typeof(System.Data.DataTable).Assembly]).ToArray());
         if (emitResult.Success)
         {
             Assembly assembly = Assembly.Load(memoryStream.ToArray());
@@ -330,7 +331,7 @@ public static class EvalHelper
         DirectoryInfo? info = Directory.GetParent(filePath);
         if (info != null)
         {
-            FileHelper.EnsureParentDirectory(info.FullName);
+            FileHelper.EnsureParentDirectory(info.FullName + FileHelper.DirectorySeparatorChar);
             // Emit writes to the path directly and replaces any existing file.
             var emitResult = CreatCSharpCompilation(assemblyName, code, assemblieList).Emit(filePath);
             if (emitResult != null && emitResult.Success)

@@ -48,8 +48,8 @@ namespace Clarity.Framework.Helper
             // alone when that is rooted, and '/' becomes the platform separator. Example on
             // Windows with root "C:\app\": "~/App_Data/a.json" gives "C:\app\App_Data\a.json".
             // Paths that IsAbsolute accepts come back unchanged. On Windows that means a ':' after
-            // the first character, as in "C:\x"; elsewhere it needs a backslash after the first
-            // character.
+            // the first character, as in "C:\x"; elsewhere a backslash after the first character,
+            // or a path already under the application root, so a mapped path maps to itself.
             return FileHelper.IsAbsolute(path) ? path : Path.Combine(FileHelper.ApplicationRootDirectory, path.TrimStart('~', '/').Replace("/", FileHelper.DirectorySeparatorChar));
         }
         /// <summary>
@@ -76,7 +76,7 @@ namespace Clarity.Framework.Helper
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
-        public static bool IsAbsolute(string path) { return Path.VolumeSeparatorChar == ':' ? path.IndexOf(Path.VolumeSeparatorChar) > 0 : path.IndexOf('\\') > 0; }
+        public static bool IsAbsolute(string path) { return Path.VolumeSeparatorChar == ':' ? path.IndexOf(Path.VolumeSeparatorChar) > 0 : path.IndexOf('\\') > 0 || path.StartsWith(ApplicationRootDirectory); }
         /// <summary>
         /// 验证文件或者文件夹是否存在
         /// </summary>
@@ -124,7 +124,7 @@ namespace Clarity.Framework.Helper
             if (!ParentPath.EndsWith(FileHelper.DirectorySeparatorChar))
             {
                 //如果是文件
-                ParentPath = System.IO.Directory.GetParent(path)?.FullName ?? "";
+                ParentPath = System.IO.Directory.GetParent(ParentPath)?.FullName ?? "";
             }
             // CreateDirectory also creates any missing intermediate folders.
             if (!System.IO.Directory.Exists(ParentPath))
@@ -215,13 +215,13 @@ namespace Clarity.Framework.Helper
             {
                 
                 // Sums file sizes in bytes over the whole subtree; a missing folder gives 0.
-                if (!System.IO.Directory.Exists(dirPath))
+                if (!System.IO.Directory.Exists(_dirPath))
                 {
                     len = 0;
                 }
                 else
                 {
-                    System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(dirPath);
+                    System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(_dirPath);
                     foreach (System.IO.FileInfo fi in di.GetFiles())
                     {
                         len += fi.Length;
@@ -764,14 +764,14 @@ namespace Clarity.Framework.Helper
                 if (_FolderName.IndexOf(System.IO.Path.DirectorySeparatorChar) != -1)
                 {
                     _FolderName = _FolderName.Substring(_FolderName.LastIndexOf(separatorChar)).Replace(separatorChar, string.Empty);
-                    if (!newFile.EndsWith(separatorChar))
+                    if (!_newFile.EndsWith(separatorChar))
                     {
-                        newFile = newFile + System.IO.Path.DirectorySeparatorChar;
+                        _newFile = _newFile + System.IO.Path.DirectorySeparatorChar;
                     }
-                    if (_FolderName != "") newFile = newFile + _FolderName + System.IO.Path.DirectorySeparatorChar;
-                    if (!System.IO.Directory.Exists(newFile))
+                    if (_FolderName != "") _newFile = _newFile + _FolderName + System.IO.Path.DirectorySeparatorChar;
+                    if (!System.IO.Directory.Exists(_newFile))
                     {
-                        System.IO.Directory.CreateDirectory(newFile);
+                        System.IO.Directory.CreateDirectory(_newFile);
                     }
                     System.IO.DirectoryInfo theDir = new System.IO.DirectoryInfo(_orignFile);
 
@@ -782,12 +782,12 @@ namespace Clarity.Framework.Helper
                         {
                             if (mfileInfo is System.IO.FileInfo)
                             {
-                                System.IO.File.Copy(mfileInfo.FullName, newFile + mfileInfo.Name, isCover);
+                                System.IO.File.Copy(mfileInfo.FullName, _newFile + mfileInfo.Name, isCover);
                             }
                             else
                             {
                                 // Subfolders are copied recursively with CopyChildFolder.
-                                FileHelper.CopyChildFolder(mfileInfo.FullName, newFile + mfileInfo.Name, isCover);//拷贝子目录
+                                FileHelper.CopyChildFolder(mfileInfo.FullName, _newFile + mfileInfo.Name, isCover);//拷贝子目录
                             }
                         }
                     }
@@ -795,7 +795,7 @@ namespace Clarity.Framework.Helper
                 else
                 {
                     //拷贝子目录
-                    FileHelper.CopyChildFolder(_orignFile, newFile, isCover);
+                    FileHelper.CopyChildFolder(_orignFile, _newFile, isCover);
                 }
             }
             catch {

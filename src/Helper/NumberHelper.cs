@@ -8,6 +8,6 @@ namespace Clarity.Framework.Helper
         /// <summary>
         /// 按指定的小数位数显示数字
         /// </summary>
-        public static string ShowDecimal(decimal value, int digits) => Math.Round(value, digits).ToString("F" + digits);
+        public static string ShowDecimal(decimal value, int digits) => value.ToString("F" + digits);
     }
 }

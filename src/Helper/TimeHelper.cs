@@ -381,7 +381,7 @@ public static class TimeHelper {
         // Convert.ToInt32 throws OverflowException outside the int range.
         TimeSpan sp = new TimeSpan(0, 0, Convert.ToInt32(sec));
         string showTime = "";
-        if (sp.Hours > 0) {
+        if (sp.TotalHours >= 1) {
             // Hours include whole days, and minutes and seconds are not padded. Example: 3725
             // gives 1:2'5".
             showTime += (sp.Days * 24 + sp.Hours).ToString() + ":" + sp.Minutes.ToString() + "'" + sp.Seconds.ToString() + "\"";

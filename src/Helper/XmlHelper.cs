@@ -45,10 +45,13 @@ namespace Clarity.Framework.Helper
                     if (source != null)
                     {
                         // The node is re-read from its OuterXml text and copied into the writer
-                        // together with its attributes.
+                        // together with its attributes. A document's XML declaration is skipped,
+                        // since it cannot stand inside the root element.
                         using (var msi = new MemoryStream(encoding.GetBytes(source.OuterXml)))
                         {
-                            writer.WriteNode(XmlReader.Create(msi), true);
+                            var reader = XmlReader.Create(msi);
+                            reader.MoveToContent();
+                            writer.WriteNode(reader, true);
                         }
                     }
                     writer.WriteEndElement();
