@@ -95,8 +95,8 @@ public class HttpClientRequest : IHttpRequest
     {
         HttpClientHandler httpClientHandler = new()
         {
-            ClientCertificateOptions = ClientCertificateOption.Automatic, UseProxy = webProxy != null,
-            Proxy = webProxy
+            ClientCertificateOptions = certificates is { Count: > 0 } ? ClientCertificateOption.Manual : ClientCertificateOption.Automatic,
+            UseProxy = webProxy != null, Proxy = webProxy, UseCookies = false
         };
         // Certificates are added only when the collection is non-empty; a null collection is
         // allowed.
@@ -147,8 +147,8 @@ public class HttpClientRequest : IHttpRequest
             using HttpRequestMessage requestMessage = new(method ?? HttpMethod.Get, uri);
             requestMessage.Headers.AcceptCharset.Add(new StringWithQualityHeaderValue(encoding.WebName));
             requestMessage.Headers.AcceptEncoding.Add(new StringWithQualityHeaderValue(encoding.WebName));
-            // Cookies for this URI are copied into a header by hand, because the handler is never
-            // given the container. Only name and value are sent.
+            // Cookies for this URI are copied into a header by hand, because the handler has its
+            // own cookie handling turned off. Only name and value are sent.
             if (result.Cookie is { Count: > 0 })
             {
                 requestMessage.Headers.Add("Cookie", result.Cookie.GetCookies(uri).Cast<Cookie>()
@@ -369,9 +369,6 @@ public class HttpClientRequest : IHttpRequest
             }
         }
 
-        // This replaces the multipart content type, boundary included, with the configured upload
-        // header.
-        content.Headers.ContentType = HttpHelper.ContentType.UploadHeader;
         return await RequestAsync(method, url,
             content,
             async (result, response) =>
@@ -416,7 +413,6 @@ public class HttpClientRequest : IHttpRequest
             }
         }
 
-        content.Headers.ContentType = HttpHelper.ContentType.UploadHeader;
         return await RequestAsync(method, url,
             content,
             async (result, response) =>
@@ -456,7 +452,6 @@ public class HttpClientRequest : IHttpRequest
             }
         }
 
-        content.Headers.ContentType = HttpHelper.ContentType.UploadHeader;
         return await RequestAsync(method, url,
             content,
             async (result, response) =>

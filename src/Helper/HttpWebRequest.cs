@@ -421,9 +421,6 @@ namespace Clarity.Framework.Helper
                 }
             }
 
-            // This replaces the content type that MultipartFormDataContent created for itself.
-            content.Headers.ContentType = HttpHelper.ContentType.UploadHeader;
-
             return await RequestAsync(method
                 , url
                 , content
@@ -478,9 +475,6 @@ namespace Clarity.Framework.Helper
                 }
             }
 
-            // This replaces the multipart content type set by the constructor.
-            content.Headers.ContentType = HttpHelper.ContentType.UploadHeader;
-
             return await RequestAsync(method
                 , url
                 , content
@@ -531,10 +525,6 @@ namespace Clarity.Framework.Helper
                     }
                 }
             }
-
-            // This overrides the type built by MultipartFormDataContent, as in the other upload
-            // overloads.
-            content.Headers.ContentType = HttpHelper.ContentType.UploadHeader;
 
             return await RequestAsync(method
                 , url

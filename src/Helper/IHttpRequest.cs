@@ -137,13 +137,13 @@ namespace Clarity.Framework.Helper
 		/// <param name="webProxy">公开代理的统一资源标识符（URI）和凭据</param>
 		public IHttpRequest SetWebProxy(IWebProxy webProxy)
 		{
+			// Changing the proxy first calls ResetClient, so the abstract client is rebuilt and
+			// picks up the new proxy. Encoding, cookies and timeout do not trigger a reset.
+			ResetClient();
 			// Null is accepted and stored as is. The default is also null, meaning no explicit
 			// proxy is set on this object.
 			WebProxy = webProxy;
-			// Changing the proxy also calls ResetClient, so the abstract client can pick up the
-			// new proxy. Encoding, cookies and timeout do not trigger a reset. Chained calls
-			// continue on whatever ResetClient returns.
-			return ResetClient();
+			return this;
 		}
 		/// <summary>
 		/// 设置代理
@@ -171,14 +171,15 @@ namespace Clarity.Framework.Helper
 		/// <param name="clientCertificate">用于 SSL 连接的身份验证的客户端证书</param>
 		public IHttpRequest SetClientCertificates(X509Certificate2Collection clientCertificate)
 		{
+			// The certificate set is part of the client setup, so every certificate change starts
+			// with ResetClient. This keeps the next request from going out with the old
+			// certificate set.
+			ResetClient();
 			// The collection is stored as given, and later AddClientCertificate or
 			// AddClientCertificates calls append to that same collection. Passing null clears it,
 			// and the next add then starts a fresh one.
 			ClientCertificates = clientCertificate;
-			// The certificate set is part of the client setup, so every certificate change ends
-			// with ResetClient. This keeps the next request from going out with the old
-			// certificate set.
-			return ResetClient();
+			return this;
 		}
 		/// <summary>
 		/// 添加客户端证书
@@ -194,7 +195,7 @@ namespace Clarity.Framework.Helper
 			ClientCertificates.Add(clientCertificate);
 			// Each single add resets the client. Adding several certificates one by one therefore
 			// resets once per call, while AddClientCertificates adds them all with one reset.
-			return ResetClient();
+			return SetClientCertificates(ClientCertificates);
 		}
 		/// <summary>
 		/// 添加客户端证书
@@ -208,7 +209,7 @@ namespace Clarity.Framework.Helper
 			// Every certificate in the given collection is appended after those already held.
 			ClientCertificates.AddRange(clientCertificates);
 			// One reset covers the whole batch.
-			return ResetClient();
+			return SetClientCertificates(ClientCertificates);
 		}
 		/// <summary>
 		/// 客户端证书

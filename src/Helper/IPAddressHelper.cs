@@ -8,6 +8,11 @@ namespace Clarity.Framework.Helper;
 /// </summary>
 public class IPAddressHelper {
     /// <summary>
+    /// ip-api 查询服务的地址，查询的IP接在其后
+    /// </summary>
+    public static string IpApiUrl { get; set; } = "http://ip-api.com/json/";
+
+    /// <summary>
     /// 服务器端IP地址信息
     /// </summary>
     public static async Task<(string ip, string address)> GetServiceIPAsync() {
@@ -16,7 +21,7 @@ public class IPAddressHelper {
         string address = string.Empty;
 
         try {
-            string url = "http://ip-api.com/json/";
+            string url = IpApiUrl;
             using (IHttpRequest client = HttpHelper.GetHttpClient()) {
 
                 // Keeps a slow or unreachable lookup service from holding the caller for long.
@@ -67,7 +72,7 @@ public class IPAddressHelper {
         try {
             // With an empty ip this queries the caller's own address, the same as the server
             // lookup.
-            string url = "http://ip-api.com/json/" + ip;
+            string url = IpApiUrl + ip;
             using (IHttpRequest client = HttpHelper.GetHttpClient()) {
 
                 client.SetTimeOut(3);
