@@ -911,8 +911,8 @@ namespace Clarity.Framework.Helper
 
             using var canvas = new SKCanvas(skimg);
             using var paint = new SKPaint();
-            paint.IsAntialias = true;
-            // Src writes the sampled colour exactly, including its alpha.
+            // Without antialiasing each dot fills exactly its own pixel, and Src writes the
+            // sampled colour exactly, including its alpha.
             paint.BlendMode = SKBlendMode.Src;
 
             if (!path.GetBounds(out SKRect rect))
@@ -2223,11 +2223,9 @@ namespace Clarity.Framework.Helper
 
                 DrawBitmap(canvas, path, () =>
                 {
-                    // Loops here start at row and column 1, so row 0 and column 0 keep their
-                    // colours in this mode.
-                    for (int y = Math.Max(minY, 1); y < maxY && y < bHeight; y++)
+                    for (int y = Math.Max(minY, 0); y < maxY && y < bHeight; y++)
                     {
-                        for (int x = Math.Max(minX, 1); x < maxX && x < bWidth; x++)
+                        for (int x = Math.Max(minX, 0); x < maxX && x < bWidth; x++)
                         {
                             var color = skimg.GetPixel(x, y);
                             // The green channel is copied into all three channels. Alpha is kept.
@@ -2247,9 +2245,9 @@ namespace Clarity.Framework.Helper
 
                 DrawBitmap(canvas, path, () =>
                 {
-                    for (int y = Math.Max(minY, 1); y < maxY && y < bHeight; y++)
+                    for (int y = Math.Max(minY, 0); y < maxY && y < bHeight; y++)
                     {
-                        for (int x = Math.Max(minX, 1); x < maxX && x < bWidth; x++)
+                        for (int x = Math.Max(minX, 0); x < maxX && x < bWidth; x++)
                         {
                             var color = skimg.GetPixel(x, y);
 
@@ -3180,6 +3178,7 @@ namespace Clarity.Framework.Helper
                 for (int y = Math.Max(minY, 0); y < maxY; y++)
                 {
                     int x;
+                    SKColor? last = null;
                     for (x = Math.Max(minX, 0); x < maxX && x < bWidth - 1; x++)
                     {
                         var current = oldImg.GetPixel(x, y);
@@ -3193,14 +3192,18 @@ namespace Clarity.Framework.Helper
                         byte r = (byte)Math.Min(Math.Max(Math.Abs(current.Red - next.Red + gray), 0), 255);
 
                         //将最终结果赋值到目标图像上去
-                        canvas.DrawPoint(x, y, ColorHelper.FromRgba(GetColorValue(r), GetColorValue(g), GetColorValue(b), current.Alpha));
+                        last = ColorHelper.FromRgba(GetColorValue(r), GetColorValue(g), GetColorValue(b), current.Alpha);
+                        canvas.DrawPoint(x, y, last.Value);
                     }
 
-                    // The pixel left of the area's right limit is copied one step right.
+                    // The last column of the area, which has no right neighbour, takes the result
+                    // of the column to its left.
                     int k = Math.Max(0, Math.Min(maxX, bWidth));
                     //最右边的一列，向左复制一列
-                    var col = oldImg.GetPixel(k - 1, y);
-                    canvas.DrawPoint(k, y, col);
+                    if (last.HasValue)
+                    {
+                        canvas.DrawPoint(k - 1, y, last.Value);
+                    }
                 }
             });
         }
@@ -4581,9 +4584,8 @@ namespace Clarity.Framework.Helper
 
             using var canvas = new SKCanvas(skimg);
 
-            // The anchor is computed from the watermark's own size, while the drawn rect uses
-            // waterWidth and waterHeight.
-            var localPot = CalculatePosition(skimg.Width, skimg.Height, water.Width, water.Height, drawPosition, offset_x, offset_y);
+            // The anchor is computed from the size the watermark is drawn at.
+            var localPot = CalculatePosition(skimg.Width, skimg.Height, waterWidth, waterHeight, drawPosition, offset_x, offset_y);
 
             // The watermark is stretched into the waterWidth x waterHeight rect at the anchor.
             canvas.DrawImage(water, new SKRect(localPot.X, localPot.Y, localPot.X + waterWidth, localPot.Y + waterHeight), null);
@@ -4707,13 +4709,16 @@ namespace Clarity.Framework.Helper
             // it.
             paint.MeasureText(text, ref rect);
 
-            int width = (int)(rect.Width - rect.Left);
+            // The box is as wide as the ink, and the drawing is shifted left by the ink's start so
+            // the ink fills the box.
+            int width = (int)Math.Ceiling(rect.Width);
             int height = (int)(rect.Height - rect.Top);
             // This is the height above the baseline. DrawText places the baseline at the given
             // point, so the text must be moved down by this to sit in the box.
             int offsetY = (int)(0 - rect.Top);
 
             var localPot = CalculatePosition(skimg.Width, skimg.Height, width, height, drawPosition, offset_x, offset_y);
+            localPot.X -= rect.Left;
 
             // The shift is 1.5 times the height above the baseline, which moves the text a little
             // lower than its box's top.
@@ -4763,25 +4768,24 @@ namespace Clarity.Framework.Helper
             // The full joined string is measured so the whole line is positioned as one block.
             paint.MeasureText(string.Join("", textValues.Select(x => x.Item1)), ref rect);
 
-            int width = (int)(rect.Width - rect.Left);
+            int width = (int)Math.Ceiling(rect.Width);
             int height = (int)(rect.Height - rect.Top);
             int offsetY = (int)(0 - rect.Top);
 
             var localPot = CalculatePosition(skimg.Width, skimg.Height, width, height, drawPosition, offset_x, offset_y);
+            localPot.X -= rect.Left;
 
             localPot.Y += (offsetY * 1.5f);
 
             foreach ((string, SKColor) item in textValues)
             {
                 paint.Color = item.Item2;
-                // Each piece is measured again, so the next one starts after it.
-                paint.MeasureText(item.Item1, ref rect);
 
                 canvas.DrawText(item.Item1, localPot, paint);
 
-                // X moves on by the measured width of each piece, so differently coloured pieces
-                // follow each other on one baseline.
-                localPot.X += rect.Width;
+                // X moves on by the advance of each piece, so differently coloured pieces follow
+                // each other on one baseline where the joined text would put them.
+                localPot.X += paint.MeasureText(item.Item1);
             }
         }
         #endregion
