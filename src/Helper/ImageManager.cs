@@ -2223,9 +2223,9 @@ namespace Clarity.Framework.Helper
 
                 DrawBitmap(canvas, path, () =>
                 {
-                    for (int y = Math.Max(minY, 0); y < maxY && y < bHeight; y++)
+                    for (int y = minY; y < maxY && y < bHeight; y++)
                     {
-                        for (int x = Math.Max(minX, 0); x < maxX && x < bWidth; x++)
+                        for (int x = minX; x < maxX && x < bWidth; x++)
                         {
                             var color = skimg.GetPixel(x, y);
                             // The green channel is copied into all three channels. Alpha is kept.
@@ -2245,9 +2245,9 @@ namespace Clarity.Framework.Helper
 
                 DrawBitmap(canvas, path, () =>
                 {
-                    for (int y = Math.Max(minY, 0); y < maxY && y < bHeight; y++)
+                    for (int y = minY; y < maxY && y < bHeight; y++)
                     {
-                        for (int x = Math.Max(minX, 0); x < maxX && x < bWidth; x++)
+                        for (int x = minX; x < maxX && x < bWidth; x++)
                         {
                             var color = skimg.GetPixel(x, y);
 

@@ -462,7 +462,9 @@ public class PageMessage
                 if (end < PageCount)
                 {
                     if (end < PageCount - 1)
+                    {
                         resultList.Add(new PageShowItem(PageItemStyle.Text, "...", null, "", false));
+                    }
 
                     //末页
                     resultList.Add(new PageShowItem(PageItemStyle.Button

@@ -49,7 +49,7 @@ namespace Clarity.Framework.Helper
                         // since it cannot stand inside the root element.
                         using (var msi = new MemoryStream(encoding.GetBytes(source.OuterXml)))
                         {
-                            var reader = XmlReader.Create(msi);
+                            using var reader = XmlReader.Create(msi);
                             reader.MoveToContent();
                             writer.WriteNode(reader, true);
                         }
