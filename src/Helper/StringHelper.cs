@@ -861,16 +861,14 @@ public static class StringHelper
     public static String FormatFromTextArea(this String @this)
     {
         @this = @this ?? "";
-        // Spaces and newlines are converted before &, < and > are escaped, so their own "&" and
-        // "<" get escaped as well: "a b" is stored as "a&amp;nbsp;b".
-        @this = Regex.Replace(@this, Char.ConvertFromUtf32(32), "&nbsp;", RegexOptions.IgnoreCase);
-        // Only Environment.NewLine is matched, so on a platform using "\n" a "\r\n" keeps its
-        // "\r".
-        @this = Regex.Replace(@this, Environment.NewLine, "<br/>", RegexOptions.IgnoreCase);
         @this = Regex.Replace(@this, "&", "&amp;", RegexOptions.IgnoreCase);
         @this = Regex.Replace(@this, "<", "&lt;", RegexOptions.IgnoreCase);
         @this = Regex.Replace(@this, ">", "&gt;", RegexOptions.IgnoreCase);
         @this = Regex.Replace(@this, '"'.ToString(), "&quot;", RegexOptions.IgnoreCase);
+        @this = Regex.Replace(@this, Char.ConvertFromUtf32(32), "&nbsp;", RegexOptions.IgnoreCase);
+        // Only Environment.NewLine is matched, so on a platform using "\n" a "\r\n" keeps its
+        // "\r".
+        @this = Regex.Replace(@this, Environment.NewLine, "<br/>", RegexOptions.IgnoreCase);
         return @this;
     }
 
@@ -882,8 +880,6 @@ public static class StringHelper
     public static String FormatToTextArea(this String @this)
     {
         @this = @this ?? "";
-        // &nbsp; and <br/> are decoded before &amp;. Text stored by FormatFromTextArea gives back
-        // "&nbsp;" and "<br/>" literally, not spaces and line breaks.
         @this = Regex.Replace(@this, "&nbsp;", Char.ConvertFromUtf32(32), RegexOptions.IgnoreCase);
         @this = Regex.Replace(@this, "<br/>", Environment.NewLine, RegexOptions.IgnoreCase);
         @this = Regex.Replace(@this, "&amp;", "&", RegexOptions.IgnoreCase);

@@ -100,6 +100,9 @@ public class TextTests
         Assert.Equal("\"a'", "&quot;a&apos;".FormatFromResult());
         Assert.Equal("a&lt;b&gt;&quot;", "a<b>\"".FormatFromTextArea());
         Assert.Equal("a <b>\n", "a&nbsp;&lt;b&gt;<br/>".FormatToTextArea());
+        Assert.Equal("a&nbsp;b<br/>c", ("a b" + Environment.NewLine + "c").FormatFromTextArea());
+        var typed = "x <y> & z" + Environment.NewLine + "&nbsp;";
+        Assert.Equal(typed, typed.FormatFromTextArea().FormatToTextArea());
         Assert.Equal("&lt;a&gt;&amp;", "<a>&".HtmlEncode());
         Assert.Equal("<a>&", "&lt;a&gt;&amp;".HtmlDecode());
     }
