@@ -208,14 +208,14 @@ public static class IDictionaryExtensions
     }
 
     /// <summary>
-    /// Round-trips through UTF-8, so the string comes back unchanged except that lone surrogates
-    /// become U+FFFD. No percent-encoding is applied.
+    /// Percent-encodes the string's UTF-8 bytes, with a space as "+", so "a b&中" gives
+    /// "a+b%26%e4%b8%ad".
     /// </summary>
     static string ToUtf8(string str)
     {
         UTF8Encoding utf8Encoding = new UTF8Encoding();
         Byte[] encodedBytes = utf8Encoding.GetBytes(str);
-        return utf8Encoding.GetString(encodedBytes);
+        return System.Web.HttpUtility.UrlEncode(encodedBytes);
     }
 
     /// <summary>

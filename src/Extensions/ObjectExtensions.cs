@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace Clarity.Framework.Extensions;
 public static class ObjectExtensions
@@ -173,8 +174,8 @@ public static class ObjectExtensions
     /// </summary>
     public static T? CloneByReflect<T>(this object @this)
     {
-        // A shallow-by-type, deep-by-field copy that needs a public parameterless constructor.
-        // Cyclic references recurse without end.
+        // A deep copy field by field; the copy is made without running a constructor, and every
+        // instance field is then copied into it. Cyclic references recurse without end.
         if (@this != null)
         {
             // Strings and value types are returned as is, since they need no deep copy.
@@ -182,12 +183,20 @@ public static class ObjectExtensions
             {
                 return (T?)@this;
             }
+            else if (@this is Array array)
+            {
+                // An array is copied, and then each element of a one-dimensional array is cloned.
+                var copy = (Array)array.Clone();
+                if (array.Rank == 1)
+                    for (var i = 0; i < array.Length; i++)
+                        copy.SetValue(array.GetValue(i).CloneByReflect<object>(), i);
+                return (T?)(object)copy;
+            }
             else
             {
-                var t = System.Activator.CreateInstance(@this.GetType());
-                // Static fields are included, so each clone writes a copy back into the shared
-                // static.
-                var fs = @this.GetType().GetFields(BindingFlags.Instance | BindingFlags.Static
+                var t = RuntimeHelpers.GetUninitializedObject(@this.GetType());
+                // Static fields are left alone, since they belong to the type and not to the copy.
+                var fs = @this.GetType().GetFields(BindingFlags.Instance
                     | BindingFlags.Public | BindingFlags.NonPublic);
                 foreach (var field in fs)
                 {

@@ -152,10 +152,10 @@ public static class StreamExtensions
 			var data = new byte[size];
 			while (true)
 			{
-				size = await stream.ReadAsync(data, 0, data.Length, useCancellationToken);
+				size = await stream.ReadAsync(data, 0, data.Length, useCancellationToken).ConfigureAwait(false);
 				if (size > 0)
 				{
-					await streamWriter.WriteAsync(data, 0, size, useCancellationToken);
+					await streamWriter.WriteAsync(data, 0, size, useCancellationToken).ConfigureAwait(false);
 					continue;
 				}
 
@@ -268,7 +268,9 @@ public static class StreamExtensions
 	/// <returns>若该流是WebP格式的图片则为true，否则为false。</returns>
 	public static bool IsWebPImage(this Stream stream)
 	{
-		// Only the four-byte RIFF tag is compared. maxLength sizes the read to the longest tag.
+		// The four-byte RIFF tag is compared, and then the WEBP form type at offset 8 that sets
+		// WebP apart from other RIFF files such as WAV or AVI. maxLength sizes the read to the
+		// longest tag.
 		byte[][] handlers = { Encoding.ASCII.GetBytes("RIFF") };
 		var maxLength = handlers.Max(h => h.Length);
 
@@ -276,11 +278,11 @@ public static class StreamExtensions
 		// 0.
 		stream.Position = 0;
 		Span<byte> buffer = stackalloc byte[64];
-		var length = Read(stream, buffer[..maxLength]);
+		var length = Read(stream, buffer[..Math.Max(maxLength, 12)]);
 		stream.Position = 0;
 
 		foreach (var h in handlers)
-			if (h.AsSpan().SequenceEqual(buffer[..h.Length]))
+			if (h.AsSpan().SequenceEqual(buffer[..h.Length]) && length >= 12 && buffer[8..12].SequenceEqual("WEBP"u8))
 				return true;
 
 		return false;

@@ -19,6 +19,13 @@ public class Model
     public Color Color { get; set; }
 }
 
+public class Holder
+{
+    public static Model Shared = new() { Name = "shared" };
+    public int[] Numbers;
+    public Tuple<int, string> Pair;
+}
+
 public class Counter : Disposable
 {
     public int Disposed;
@@ -27,6 +34,11 @@ public class Counter : Disposable
 
 public class ExtensionTests
 {
+    private class HeldContext : SynchronizationContext
+    {
+        public override void Post(SendOrPostCallback d, object state) { }
+    }
+
     [Fact]
     public void Assemblies_FilterReferenceAndFindExtensions()
     {
@@ -68,7 +80,7 @@ public class ExtensionTests
         var dict = new Dictionary<string, string> { ["b"] = "a b&中", ["a"] = "1", ["B"] = "2" };
         Assert.Equal("b=a+b%26%E4%B8%AD&a=1&B=2", dict.ToUrl(true, true));
         Assert.Equal("b=a+b%26%e4%b8%ad&a=1&B=2", dict.ToUrl());
-        Assert.Equal("b=a b&中&a=1&B=2", dict.ToUtf8Url());
+        Assert.Equal("b=a+b%26%e4%b8%ad&a=1&B=2", dict.ToUtf8Url());
         Assert.Equal(new[] { "B", "a", "b" }, dict.SortAscii().Keys);
         Assert.Equal(new[] { "B", "a", "b" }, dict.ToSortedDictionary(new AsciiCompareStrings()).Keys);
     }
@@ -165,6 +177,13 @@ public class ExtensionTests
         var clone = model.CloneByReflect<Model>();
         Assert.Equal(("n", 4), (clone.Name, clone.Age));
         Assert.NotSame(model, clone);
+        var shared = Holder.Shared;
+        var holder = new Holder { Numbers = new[] { 1, 2 }, Pair = Tuple.Create(1, "a") };
+        var copy = holder.CloneByReflect<Holder>();
+        Assert.Same(shared, Holder.Shared);
+        Assert.Equal(new[] { 1, 2 }, copy.Numbers);
+        Assert.NotSame(holder.Numbers, copy.Numbers);
+        Assert.Equal(Tuple.Create(1, "a"), copy.Pair);
     }
 
     [Fact]
@@ -192,6 +211,7 @@ public class ExtensionTests
         Assert.Equal("abc", new MemoryStream(Encoding.UTF8.GetBytes("abc")).ReadToEnd());
         Assert.Equal("900150983cd24fb0d6963f7d28e17f72", new MemoryStream(Encoding.ASCII.GetBytes("abc")).GetMD5Hash());
         Assert.True(new MemoryStream(Encoding.ASCII.GetBytes("RIFF....WEBP")).IsWebPImage());
+        Assert.False(new MemoryStream(Encoding.ASCII.GetBytes("RIFF....WAVE")).IsWebPImage());
         var file = Path.GetTempFileName();
         File.WriteAllText(file, "xyz");
         using (var fs = File.OpenRead(file))
@@ -200,6 +220,17 @@ public class ExtensionTests
             Assert.Equal(Encoding.ASCII.GetBytes("xyz"), fs.ReadAllBytes());
             Assert.Equal(1, fs.Position);
         }
+        // A caller on a single-threaded context that never runs posted work still gets its bytes.
+        byte[] read = null;
+        var caller = new Thread(() =>
+        {
+            SynchronizationContext.SetSynchronizationContext(new HeldContext());
+            using var fs = File.OpenRead(file);
+            read = fs.ReadAllBytes();
+        }) { IsBackground = true };
+        caller.Start();
+        Assert.True(caller.Join(5000));
+        Assert.Equal(Encoding.ASCII.GetBytes("xyz"), read);
         File.Delete(file);
     }
 
