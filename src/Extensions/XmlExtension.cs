@@ -72,9 +72,9 @@ namespace Clarity.Framework.Extensions
             if(node.Attributes!=null)
             foreach (XmlAttribute attribute in node.Attributes)
             {
-                // Every attribute on the node is copied onto defaultValue by name, and the name
-                // parameter is not used; the passed object is changed in place and returned.
-                defaultValue.SetProperty(attribute.Name, attribute.Value);
+                // Only the attribute called name is copied onto the property of that name on
+                // defaultValue; the passed object is changed in place and returned.
+                if (attribute.Name == name) defaultValue.SetProperty(attribute.Name, attribute.Value);
             }
 
             return defaultValue;

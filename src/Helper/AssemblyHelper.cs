@@ -25,10 +25,17 @@ namespace Clarity.Framework.Helper
                         var result = new Dictionary<string, Assembly>();
                         foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
                         {
-                            var assembly = Load(file);
-                            if (assembly != null)
+                            // A native or otherwise unloadable file is skipped, so the scan goes on.
+                            try
                             {
-                                LoadReferencedAssemblies(result, assembly);
+                                var assembly = Load(file);
+                                if (assembly != null)
+                                {
+                                    LoadReferencedAssemblies(result, assembly);
+                                }
+                            }
+                            catch
+                            {
                             }
                         }
 

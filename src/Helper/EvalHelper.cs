@@ -16,10 +16,9 @@ public static class EvalHelper
 {
     public static object Execute(this Assembly assembly, string typeFullName, string methodName, params object[] parameters)
     {
-        // CreateInstance needs a public parameterless constructor. If it has none, or the type
-        // name is not found, the result is null. The instance is only used to reach its Type, and
-        // only static methods are searched from there.
-        Type? classType = assembly.CreateInstance(typeFullName)?.GetType();
+        // The type is looked up by name, without creating an instance, so static and abstract
+        // classes work too. An unknown type name gives null. Only static methods are searched.
+        Type? classType = assembly.GetType(typeFullName);
         if (classType != null)
         {
             return Execute(classType, methodName, parameters);

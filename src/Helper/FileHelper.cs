@@ -786,8 +786,9 @@ namespace Clarity.Framework.Helper
                             }
                             else
                             {
-                                // Subfolders are copied recursively with CopyChildFolder.
-                                FileHelper.CopyChildFolder(mfileInfo.FullName, _newFile + mfileInfo.Name, isCover);//拷贝子目录
+                                // Subfolders are copied recursively with CopyChildFolder, and a failed
+                                // one makes the whole copy report false.
+                                istrue &= FileHelper.CopyChildFolder(mfileInfo.FullName, _newFile + mfileInfo.Name, isCover);//拷贝子目录
                             }
                         }
                     }
@@ -795,7 +796,7 @@ namespace Clarity.Framework.Helper
                 else
                 {
                     //拷贝子目录
-                    FileHelper.CopyChildFolder(_orignFile, _newFile, isCover);
+                    istrue = FileHelper.CopyChildFolder(_orignFile, _newFile, isCover);
                 }
             }
             catch {
@@ -850,7 +851,7 @@ namespace Clarity.Framework.Helper
                         }
                         else
                         {
-                            FileHelper.CopyChildFolder(mfileInfo.FullName, _newFile + mfileInfo.Name, isCover);//拷贝子目录
+                            istrue &= FileHelper.CopyChildFolder(mfileInfo.FullName, _newFile + mfileInfo.Name, isCover);//拷贝子目录
                         }
                     }
                 }

@@ -20,16 +20,13 @@ public static class SystemHelper
     /// </summary>
     public static String GetExecutingPath()
     {
-        // Starts empty so a failed lookup below still yields a usable path, which then becomes
-        // just the directory separator.
         String path = "";
         try
         {
-            // Any failure to resolve the assembly location is swallowed and leaves the empty
-            // string in place.
             path = Directory.GetParent(Assembly.GetExecutingAssembly().Location)?.FullName ?? "";
         }
-        catch { }
+        // An assembly with no location, as in a single-file app, gives the app's base folder.
+        catch { path = AppContext.BaseDirectory; }
 
         // Callers can append a file name directly, because the result always ends with the
         // directory separator.
@@ -99,7 +96,11 @@ public static class SystemHelper
     /// <summary>
     /// 获取当前应用程序启动时间
     /// </summary>
-    public static DateTime GetProcessStartTime() => Process.GetCurrentProcess().StartTime;
+    public static DateTime GetProcessStartTime()
+    {
+        using var process = Process.GetCurrentProcess();
+        return process.StartTime;
+    }
 
     /// <summary>
     /// 获取Tcp数

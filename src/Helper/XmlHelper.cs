@@ -20,6 +20,8 @@ namespace Clarity.Framework.Helper
     /// </summary>
     public static class XmlHelper
     {
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<(Type, string, bool), XmlSerializer> serializers = new();
+
         /// <summary>
         /// XmlDocument序列化为Xml字符串
         /// </summary>
@@ -166,23 +168,28 @@ namespace Clarity.Framework.Helper
                 using (var sr = new StringReader(xml ?? ""))
                 {
                     // The root element name defaults to the type's name, so XML whose root differs
-                    // needs an explicit root.
-                    var serializer = new XmlSerializer(type, new XmlRootAttribute(root ?? type.Name));
-                    if (isDeserializeAttribute)
+                    // needs an explicit root. A serializer made with a root generates code that is
+                    // never unloaded, so one is kept for each type, root and attribute choice.
+                    var serializer = serializers.GetOrAdd((type, root ?? type.Name, isDeserializeAttribute), key =>
                     {
-                        // Attributes the serializer does not recognise are copied onto a public
-                        // property of the same name. The value is converted with
-                        // Convert.ChangeType, so only types that Convert supports can be filled
-                        // this way.
-                        serializer.UnknownAttribute += (s, e) =>
+                        var created = new XmlSerializer(key.Item1, new XmlRootAttribute(key.Item2));
+                        if (key.Item3)
                         {
-                            var xmlAttributeName = e.ObjectBeingDeserialized?.GetType().GetProperty(e.Attr.Name);
-                            if (xmlAttributeName != null)
+                            // Attributes the serializer does not recognise are copied onto a public
+                            // property of the same name. The value is converted with
+                            // Convert.ChangeType, so only types that Convert supports can be filled
+                            // this way.
+                            created.UnknownAttribute += (s, e) =>
                             {
-                                xmlAttributeName.SetValue(e.ObjectBeingDeserialized, Convert.ChangeType(e.Attr.Value, xmlAttributeName.PropertyType), null);
-                            }
-                        };
-                    }
+                                var xmlAttributeName = e.ObjectBeingDeserialized?.GetType().GetProperty(e.Attr.Name);
+                                if (xmlAttributeName != null)
+                                {
+                                    xmlAttributeName.SetValue(e.ObjectBeingDeserialized, Convert.ChangeType(e.Attr.Value, xmlAttributeName.PropertyType), null);
+                                }
+                            };
+                        }
+                        return created;
+                    });
                     // Any parse or conversion failure, including null or empty input, falls
                     // through to the catch and returns null instead of throwing.
                     return serializer.Deserialize(sr);

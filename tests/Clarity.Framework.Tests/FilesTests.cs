@@ -18,6 +18,11 @@ public class Adder
     public string Greet(string name) => "hi " + name;
 }
 
+public static class Doubler
+{
+    public static int Twice(int x) => x * 2;
+}
+
 public class FilesTests : IDisposable
 {
     private readonly string _dir = "files-" + Guid.NewGuid().ToString("N");
@@ -89,6 +94,11 @@ public class FilesTests : IDisposable
         Assert.True(File.Exists(Path.Combine(Root, "movedDir", "children", "sub", "b.txt")));
         Assert.True(FileHelper.MoveChildFolder(_dir + "/copy", _dir + "/flat"));
         Assert.True(File.Exists(Path.Combine(Root, "flat", "src", "a.txt")));
+        FileHelper.CreateFile(_dir + "/keep/sub/k.txt", "new", Encoding.UTF8);
+        FileHelper.CreateFile(_dir + "/held/keep/sub/k.txt", "old", Encoding.UTF8);
+        Assert.False(FileHelper.CopyFolder(_dir + "/keep", _dir + "/held", false));
+        Assert.False(FileHelper.MoveFolder(_dir + "/keep", _dir + "/held", false));
+        Assert.Equal("new", File.ReadAllText(Path.Combine(Root, "keep", "sub", "k.txt")));
 
         using var server = new TestHttpServer(c => TestHttpServer.Write(c, "downloaded " + c.Request.Url.AbsolutePath));
         Assert.True(await FileHelper.DownLoadFileAsync(server.Url + "file.txt", _dir + "/dl/new/file.txt"));
@@ -138,6 +148,10 @@ public class FilesTests : IDisposable
         var doc = new XmlDocument();
         doc.LoadXml("<item><Name>m</Name><Count>3</Count></item>");
         Assert.Contains("<item>", doc.DocumentElement.SerializeXml("root"));
+        Assert.Equal("m", doc.DocumentElement.DeserializeXml<XmlItem>("item").Name);
+        var generated = AppDomain.CurrentDomain.GetAssemblies().Count(a => a.IsDynamic);
+        for (var i = 0; i < 5; i++) doc.DocumentElement.DeserializeXml<XmlItem>("item");
+        Assert.Equal(generated, AppDomain.CurrentDomain.GetAssemblies().Count(a => a.IsDynamic));
         Assert.Equal("x", Extensions.XmlExtension.GetAttributeValue(XmlHelper.Read("<a v=\"x\"/>"), "v"));
         var roundTrip = Extensions.XmlExtension.XmlDeserializer<XmlItem>(Extensions.XmlExtension.XmlSerialize(new XmlItem { Name = "k" }));
         Assert.Equal("k", roundTrip.Name);
@@ -198,6 +212,7 @@ public class FilesTests : IDisposable
         Assert.Equal(5, typeof(Adder).Execute("Add", 2, 3));
         Assert.Equal("hi x", new Adder().Execute("Greet", "x"));
         Assert.Equal(5, typeof(Adder).Assembly.Execute(typeof(Adder).FullName, "Add", 2, 3));
+        Assert.Equal(8, typeof(Doubler).Assembly.Execute(typeof(Doubler).FullName, "Twice", 4));
         const string code = "namespace Dyn { public class Calc { public static int Twice(int x) => x * 2; } }";
         var bytes = EvalHelper.CreatBytes("DynBytes", code);
         Assert.Equal(8, Assembly.Load(bytes).GetType("Dyn.Calc").Execute("Twice", 4));
