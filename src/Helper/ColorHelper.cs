@@ -559,10 +559,9 @@ namespace Clarity.Framework.Helper
         /// <returns></returns>
         public static SKColor Argb2Rgb2(SKColor source)
         {
-            // The source doubles as the background. A translucent source is first flattened onto
-            // white, and then the source is blended over that result. For example, (0, 0, 255) at
-            // alpha 51 flattens to (204, 204, 255), and the final colour is (163, 163, 255).
-            return Argb2Rgb(source, source);
+            // A translucent source is blended once onto white. For example, (0, 0, 255) at alpha
+            // 51 gives (204, 204, 255).
+            return Argb2Rgb(source);
         }
 
         /// <summary>
@@ -603,9 +602,8 @@ namespace Clarity.Framework.Helper
         /// <returns></returns>
         public static SKColor Argb2Rgb2(int r, int g, int b, int a)
         {
-            // As in the SKColor overload, the input colour is also the background. A translucent
-            // colour is therefore blended twice: once onto white, then over that result.
-            return Argb2Rgb(r, g, b, a, new SKColor((byte)r, (byte)g, (byte)b, (byte)a));
+            // As in the SKColor overload, a translucent colour is blended once onto white.
+            return Argb2Rgb(r, g, b, a);
         }
 
         /// <summary>

@@ -966,8 +966,8 @@ public class GifManager : ImageManager
         public GifFrame SetImage(SKBitmap image)
         {
             // Setting a new image disposes the old one, so the previous bitmap must not be used
-            // after this call.
-            this.Image?.Dispose();
+            // after this call. Setting the same bitmap again keeps it.
+            if (!ReferenceEquals(this.Image, image)) this.Image?.Dispose();
             this.Image = image;
             return this;
         }

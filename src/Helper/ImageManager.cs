@@ -74,7 +74,8 @@ namespace Clarity.Framework.Helper
                 using var canvas = new SKCanvas(image);
                 canvas.Clear(ColorHelper.Transparent);
                 // The image made from the bitmap only serves as a draw source for this one call.
-                canvas.DrawImage(SKImage.FromBitmap(img), 0, 0);
+                using var source = SKImage.FromBitmap(img);
+                canvas.DrawImage(source, 0, 0);
             });
         }
 
@@ -465,8 +466,10 @@ namespace Clarity.Framework.Helper
                 }
                 // Image takes whatever the function returns. Several helpers return their input
                 // unchanged when there is nothing to do, so the returned bitmap can be the same
-                // instance that was passed in.
+                // instance that was passed in; only a replaced bitmap is released.
+                var old = Image;
                 Image = doFunc?.Invoke(Image);
+                if (!ReferenceEquals(old, Image)) old.Dispose();
             }
         }
 

@@ -178,7 +178,8 @@ namespace Clarity.Framework.Helper
                 // Encode returns encoded data that is written straight to the caller's stream. The
                 // stream is not rewound, so callers reading it back must reset its position
                 // themselves.
-                image.Encode(SKEncodedImageFormat.Png, 100).SaveTo(stream);
+                using var data = image.Encode(SKEncodedImageFormat.Png, 100);
+                data.SaveTo(stream);
             }
         }
         /// <summary>

@@ -24,6 +24,7 @@ public class GraphicsTests
         gif.AddFrame(Solid(20, 10, SKColors.Red), 200);
         gif.AddFrame(Solid(20, 10, SKColors.Blue));
         gif.AntiColor();
+        gif.ModifyImage(b => b);
 
         var bytes = gif.EncodeData();
         using var decoded = GifManager.From(bytes);
@@ -85,8 +86,8 @@ public class GraphicsTests
         Assert.Equal("#FFA500", ColorHelper.Rgb2Hex(255, 165, 0));
         Assert.Equal("#FFA500", ColorHelper.Rgb2Hex(ColorHelper.HexToColor("#80FFA500")));
         Assert.Equal(new SKColor(204, 204, 255), ColorHelper.Argb2Rgb(new SKColor(0, 0, 255, 51)));
-        Assert.Equal(new SKColor(163, 163, 255), ColorHelper.Argb2Rgb2(new SKColor(0, 0, 255, 51)));
-        Assert.Equal(new SKColor(163, 163, 255), ColorHelper.Argb2Rgb2(0, 0, 255, 51));
+        Assert.Equal(new SKColor(204, 204, 255), ColorHelper.Argb2Rgb2(new SKColor(0, 0, 255, 51)));
+        Assert.Equal(new SKColor(204, 204, 255), ColorHelper.Argb2Rgb2(0, 0, 255, 51));
         Assert.Equal(new SKColor(102, 102, 102), ColorHelper.Argb2Rgb(0, 0, 0, 153, ColorHelper.White));
         Assert.Equal(255, ColorHelper.RandomColor().Alpha);
     }

@@ -62,6 +62,10 @@ public class ImageTests
         Assert.Equal(SKColors.Green, At(clone, 0, 0));
         sources[1].ModifyImage(b => b.Erase(SKColors.Black));
         Assert.Equal(SKColors.Black, At(sources[1], 0, 0));
+        SKBitmap replaced = null;
+        sources[1].ModifyImage(b => (replaced = b).Copy());
+        sources[1].ModifyImage(b => b);
+        Assert.Equal((IntPtr.Zero, SKColors.Black), (replaced.Handle, At(sources[1], 0, 0)));
         File.Delete(path);
     }
 
