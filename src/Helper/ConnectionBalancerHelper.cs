@@ -56,7 +56,11 @@ namespace Clarity.Framework.Helper
             /// refer to these positions.
             /// </summary>
             protected readonly List<(T item, int num)> Data = new List<(T item, int num)>();
-            private readonly object lockObj = new object();
+            /// <summary>
+            /// Guards Data: Add, Get and Dispose all take it, so a Get never reads a list that is
+            /// being changed.
+            /// </summary>
+            protected readonly object lockObj = new object();
 
             public ConnectionBalancerBase()
             {
@@ -126,7 +130,10 @@ namespace Clarity.Framework.Helper
             public override void Disposing()
             {
                 // Dispose drops all entries, so a later Get returns default(T).
-                Data.Clear();
+                lock (lockObj)
+                {
+                    Data.Clear();
+                }
             }
         }
 
@@ -136,7 +143,6 @@ namespace Clarity.Framework.Helper
         /// <typeparam name="T"></typeparam>
         public class OrderConnectionBalancer<T> : ConnectionBalancerBase<T>
         {
-            private readonly object lockOrder = new object();
             /// <summary>
             /// Starts at -1 so the first Get returns index 0.
             /// </summary>
@@ -156,7 +162,7 @@ namespace Clarity.Framework.Helper
 
             public override T Get()
             {
-                lock (lockOrder)
+                lock (lockObj)
                 {
                     if (Data != null && Data.Count > 0)
                     {
@@ -201,12 +207,15 @@ namespace Clarity.Framework.Helper
 
             public override T Get()
             {
-                if (Data != null && Data.Count > 0)
+                lock (lockObj)
                 {
-                    return Data[RandomHelper.RndNum(0, Data.Count)].item;
-                }
+                    if (Data != null && Data.Count > 0)
+                    {
+                        return Data[RandomHelper.RndNum(0, Data.Count)].item;
+                    }
 
-                return default(T);
+                    return default(T);
+                }
             }
         }
 
@@ -216,7 +225,6 @@ namespace Clarity.Framework.Helper
         /// <typeparam name="T"></typeparam>
         public class WeightConnectionBalancer<T> : ConnectionBalancerBase<T>
         {
-            private readonly object lockWeight = new object();
             WeightRoundRobin weightRoundRobin = null;
 
             public WeightConnectionBalancer()
@@ -233,7 +241,7 @@ namespace Clarity.Framework.Helper
 
             public override T Get()
             {
-                lock (lockWeight)
+                lock (lockObj)
                 {
                     if (Data != null && Data.Count > 0)
                     {

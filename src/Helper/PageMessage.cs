@@ -99,9 +99,9 @@ public class PageMessage
         // kept unencoded below, so GetPageShowItems can replace it.
         if (!reuestArray.ContainsValue("{PageIndex}"))
         {
-            // Add throws if a "page" key already exists with another value; a caller dictionary
-            // passed in is modified in place.
-            reuestArray.Add("page", "{PageIndex}");
+            // A "page" key already there, such as the current page of a copied query, is
+            // replaced; a caller dictionary passed in is modified in place.
+            reuestArray["page"] = "{PageIndex}";
         }
 
         if (notRequestArray == null)

@@ -127,12 +127,12 @@ public static class TaskHelper
             Boolean istrue = false;
             if (isDoBefore)
             {
-                // With isDoBefore the delegate runs once right away, and a true result ends
-                // everything before the timer starts.
+                // With isDoBefore the delegate runs once right away, and a true result or a
+                // reached repeatCount ends everything before the timer starts.
                 istrue = customFunc?.Invoke(index, myTimer) ?? false;
                 index++;
             }
-            if (istrue)
+            if (istrue || (repeatCount > 0 && index >= repeatCount))
             {
                 endCallBack?.Invoke(istrue);
                 myTimer.Close();

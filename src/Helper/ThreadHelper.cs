@@ -32,16 +32,18 @@ public static class ThreadHelper
     /// <param name="waitTime"></param>
     public static void Run(Action actionCode, Boolean isBackground = false, Int32 waitTime = 0)
     {
-        // Throws when actionCode is null, because Invoke is bound at construction.
-        Thread trd = new Thread(actionCode.Invoke) { IsBackground = isBackground };
+        // Throws when actionCode is null, because Invoke is bound here. The interrupt sent after
+        // a timeout ends the thread quietly.
+        Action invoke = actionCode.Invoke;
+        Thread trd = new Thread(() => { try { invoke(); } catch (ThreadInterruptedException) { } }) { IsBackground = isBackground };
         trd.Start();
         // When waitTime is 0 or less the method returns right away without waiting for the thread.
         if (waitTime > 0)
         {
             trd.Join(waitTime);
-            // Interrupt only takes effect when the thread blocks in a wait, sleep or join; a busy
-            // thread keeps running.
-            if (trd.ThreadState == System.Threading.ThreadState.Running)
+            // Any thread still alive is interrupted, background or not. Interrupt only takes
+            // effect when the thread blocks in a wait, sleep or join; a busy thread keeps running.
+            if (trd.IsAlive)
             {
                 trd.Interrupt();
             }
@@ -62,14 +64,14 @@ public static class ThreadHelper
         T? r = default;
         Thread trd = new Thread(() =>
         {
-            r = functionCode.Invoke();
+            try { r = functionCode.Invoke(); } catch (ThreadInterruptedException) { }
         })
         { IsBackground = isBackground };
         trd.Start();
         if (waitTime > 0)
         {
             trd.Join(waitTime);
-            if (trd.ThreadState == System.Threading.ThreadState.Running)
+            if (trd.IsAlive)
             {
                 trd.Interrupt();
             }
@@ -101,7 +103,8 @@ public static class ThreadHelper
                 istrue = customFunc?.Invoke(index, myTimer) ?? false;
                 index++;
             }
-            if (istrue)
+            // A true result or a reached repeatCount ends everything before the timer starts.
+            if (istrue || (repeatCount > 0 && index >= repeatCount))
             {
                 endCallBack?.Invoke(istrue);
                 myTimer.Close();

@@ -30,7 +30,7 @@ public class PagingTaskTests
             (new RegexValidator { Regexs = { "^a", "b$" }, ValidatorCompareType = RegexValidatorCompareType.Or }, "cb", "cc"),
             (new SelectOneValidator { List = options, Min = 0 }, "b", "c"),
             (new SelectMultipleValidator { List = options, Max = 2 }, new[] { "a", "b" }, new[] { "a", "c" }),
-            (new SwitchValidator(), "on", true),
+            (new SwitchValidator(), true, "on"),
         };
         foreach (var (validator, good, bad) in cases)
         {
@@ -65,6 +65,8 @@ public class PagingTaskTests
         Assert.Equal("/list?a=1&q=x+y&page=3", page.GetPageShowItems().Single(x => x.Text == "3").Url);
         var fromCallbacks = PageMessage.Creat(95, 10).SetUrl("/list", d => d["q"] = "z", null);
         Assert.Equal("/list?q=z&page=4", fromCallbacks.GetPageShowItems().Single(x => x.Text == "4").Url);
+        var fromQuery = PageMessage.Creat(95, 10).SetUrl("/list", new Dictionary<string, object> { ["page"] = 3 });
+        Assert.Equal("/list?page=4", fromQuery.GetPageShowItems().Single(x => x.Text == "4").Url);
     }
 
     [Fact]
@@ -147,6 +149,10 @@ public class PagingTaskTests
         Assert.Equal(9, await 9.InTask());
         Assert.Equal(5, ThreadHelper.Run(() => 5));
         Assert.Equal(0, ThreadHelper.Run(() => { Thread.Sleep(3000); return 5; }, true, 100));
+        var interrupted = 0;
+        ThreadHelper.Run(() => { try { Thread.Sleep(3000); } catch (ThreadInterruptedException) { Interlocked.Increment(ref interrupted); } }, false, 100);
+        ThreadHelper.Run(() => { try { Thread.Sleep(3000); } catch (ThreadInterruptedException) { Interlocked.Increment(ref interrupted); } return 5; }, true, 100);
+        Assert.True(SpinWait.SpinUntil(() => interrupted == 2, 2000));
         var hits = 0;
         ThreadHelper.MultiThreading(4, _ => Interlocked.Increment(ref hits));
         Assert.Equal(4, hits);
@@ -159,6 +165,14 @@ public class PagingTaskTests
         long taskCalls = 0;
         await TaskHelper.Run((long i) => { taskCalls++; return false; }, 20, 3, true, ok => taskDone.TrySetResult(taskCalls));
         Assert.Equal(3, await taskDone.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+        var onceDone = new TaskCompletionSource<long>();
+        long onceCalls = 0;
+        await TaskHelper.Run((long i) => { onceCalls++; return false; }, 20, 1, true, ok => onceDone.TrySetResult(onceCalls));
+        Assert.Equal(1, await onceDone.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+        long threadOnceCalls = 0;
+        ThreadHelper.Run((long i) => { threadOnceCalls++; return false; }, 20, 1, true);
+        await Task.Delay(200);
+        Assert.Equal((1, 1), (onceCalls, threadOnceCalls));
 
         var threadDone = new TaskCompletionSource<bool>();
         ThreadHelper.Run((long i) => i == 1, 20, 0, false, ok => threadDone.TrySetResult(ok));

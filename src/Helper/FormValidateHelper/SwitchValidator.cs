@@ -3,7 +3,7 @@ using System;
 namespace Clarity.Framework.Helper.FormValidateHelper;
 
 /// <summary>
-/// Fails any boxed Boolean and passes everything else, null included.
+/// Passes a boxed Boolean, and null for a switch left unset; any other value fails.
 /// </summary>
 public class SwitchValidator : IFormValidator
 {
@@ -13,7 +13,7 @@ public class SwitchValidator : IFormValidator
     {
         if (value is not null)
         {
-            if (value.GetType() == typeof(Boolean))
+            if (value.GetType() != typeof(Boolean))
             {
                 return false;
             }
