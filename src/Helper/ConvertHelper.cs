@@ -995,13 +995,14 @@ namespace Clarity.Framework.Helper
                 {
                     try
                     {
-                        // Convert.ChangeType is given a boxed int here. Any exception moves on to
-                        // a case-insensitive name lookup with the untrimmed text.
-                        data = Convert.ChangeType(int.Parse(this_.ToString() ?? ""), t);
+                        // An integer becomes the enum value. Any exception moves on to a
+                        // case-insensitive name lookup with the untrimmed text, and text that is
+                        // neither gives null.
+                        data = Enum.ToObject(t, int.Parse(this_.ToString() ?? ""));
                     }
                     catch
                     {
-                        data = Enum.Parse(t, this_.ToString() ?? "", true);
+                        Enum.TryParse(t, this_.ToString() ?? "", true, out data);
                     }
                 }
             }
@@ -1950,12 +1951,12 @@ namespace Clarity.Framework.Helper
                     try
                     {
                         // Same order as the string overload: integer parse first, then a
-                        // case-insensitive name lookup on the formatted value.
-                        data = Convert.ChangeType(int.Parse(this_.ToString() ?? ""), t);
+                        // case-insensitive name lookup on the formatted value, else null.
+                        data = Enum.ToObject(t, int.Parse(this_.ToString() ?? ""));
                     }
                     catch
                     {
-                        data = Enum.Parse(t, this_.ToString() ?? "", true);
+                        Enum.TryParse(t, this_.ToString() ?? "", true, out data);
                     }
                 }
             }

@@ -81,7 +81,9 @@ namespace Clarity.Framework.Helper
             StringBuilder regStr = new StringBuilder();
             if (!string.IsNullOrEmpty(@this))
             {
-                foreach (char chr in @this)
+                // Runes keep a character outside the basic plane whole, so its surrogate pair is
+                // encoded as one UTF-8 sequence.
+                foreach (Rune chr in @this.EnumerateRunes())
                 {
                     // A safe character encodes to itself, so only escaped characters change
                     // case.
@@ -93,7 +95,7 @@ namespace Clarity.Framework.Helper
                     }
                     else
                     {
-                        regStr.Append(chr);
+                        regStr.Append(chr.ToString());
                     }
                 }
             }
@@ -108,7 +110,9 @@ namespace Clarity.Framework.Helper
             StringBuilder regStr = new StringBuilder();
             if (!string.IsNullOrEmpty(@this))
             {
-                foreach (char chr in @this)
+                // Runes keep a character outside the basic plane whole, so its surrogate pair is
+                // encoded as one UTF-8 sequence.
+                foreach (Rune chr in @this.EnumerateRunes())
                 {
                     if (UrlEncode(chr.ToString()) != chr.ToString())
                     {
@@ -116,7 +120,7 @@ namespace Clarity.Framework.Helper
                     }
                     else
                     {
-                        regStr.Append(chr);
+                        regStr.Append(chr.ToString());
                     }
                 }
             }

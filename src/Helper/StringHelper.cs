@@ -232,8 +232,9 @@ public static class StringHelper
         String src = @this ?? "";
         Int32 res = GetDoubleLength(src);
         // Pads to a display width in which wide chars count as two. For "中a" and length 5, the
-        // width is 3, so PadLeft(4) adds two pad chars. The default pad char is '\0', not a space.
-        return src.PadLeft(length - res + src.Length, paddingChar);
+        // width is 3, so PadLeft(4) adds two pad chars. Surrounding spaces, which the width leaves
+        // out, count as one each. The default pad char is '\0', not a space.
+        return src.PadLeft(length - res + src.Trim().Length, paddingChar);
     }
 
     /// <summary>
@@ -249,7 +250,7 @@ public static class StringHelper
         Int32 res = GetDoubleLength(src);
         // Same width rule as PadLeftWhileDouble, padding on the right. A length at or below the
         // current width leaves the text unchanged.
-        return src.PadRight(length - res + src.Length, paddingChar);
+        return src.PadRight(length - res + src.Trim().Length, paddingChar);
     }
     #endregion
 
@@ -736,9 +737,9 @@ public static class StringHelper
             return @this;
 
         //去掉完整js
-        String regexRemove = @"(?i)<script([^>])*>(\w|\W)*</script([^>])*>";
-        // (\w|\W)* is greedy, so one match runs from the first opening script tag to the last
-        // closing one. Any text between separate script blocks goes with them.
+        String regexRemove = @"(?i)<script([^>])*>(\w|\W)*?</script([^>])*>";
+        // (\w|\W)*? is lazy, so each match ends at the first closing tag and text between
+        // separate script blocks stays.
         @this = Regex.Replace(@this, regexRemove, String.Empty, RegexOptions.IgnoreCase);
 
         //去掉不匹配的头标签

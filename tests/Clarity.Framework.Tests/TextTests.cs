@@ -40,6 +40,9 @@ public class TextTests
         Assert.Equal(new short[] { 6, 7 }, "6,7".ConvertToShortList(','));
         Assert.Equal(3, 3.0.ConvertToInt());
         Assert.Equal(Size.Large, 2.ConvertToEnum<Size, int>());
+        Assert.Equal(Size.Large, "2".ConvertToEnum(typeof(Size)));
+        Assert.Null("none".ConvertToEnum(typeof(Size)));
+        Assert.Null(1.5.ConvertToEnum(typeof(Size)));
     }
 
     [Fact]
@@ -96,6 +99,7 @@ public class TextTests
         Assert.Equal("Hello world", "<p>Hello <b>world</b></p>".NoHTML().Trim());
         Assert.DoesNotContain("<", "<div class=\"x\">text</div>".RemoveHTML());
         Assert.DoesNotContain("alert", "a<script>alert(1)</script>b".RemoveScript());
+        Assert.Equal("a-b", "a<script>x</script>-<script>y</script>b".RemoveScript());
         Assert.Equal("&quot;a&apos;", "\"a'".FormatToResult());
         Assert.Equal("\"a'", "&quot;a&apos;".FormatFromResult());
         Assert.Equal("a&lt;b&gt;&quot;", "a<b>\"".FormatFromTextArea());
@@ -164,6 +168,7 @@ public class TextTests
     {
         Assert.Equal("a+b%26%E4%B8%AD", "a b&中".UrlEncodeUpper());
         Assert.Equal("a+b%26%e4%b8%ad", "a b&中".UrlEncodeLower());
+        Assert.Equal(("%F0%9F%98%80", "%f0%9f%98%80"), ("😀".UrlEncodeUpper(), "😀".UrlEncodeLower()));
     }
 
     [Fact]
