@@ -122,6 +122,7 @@ public class HttpClientRequest : IHttpRequest
         // A shared container is created on first use, so cookies carry over between calls on this
         // instance.
         Cookies ??= new CookieContainer();
+        ScopeCookies(url);
         return await RequestAsync(HttpClient, method, url, content, callBack, Encoding, TimeOut, header
             , Cookies, cancellationToken);
     }
@@ -190,13 +191,11 @@ public class HttpClientRequest : IHttpRequest
             }
 
             // When a caller token is given, it is linked with the timeout token so either one
-            // cancels the send. The linked source created here is never disposed.
+            // cancels the send. The linked source is disposed when the request ends.
+            using CancellationTokenSource? linked = cancellationToken == null ? null
+                : CancellationTokenSource.CreateLinkedTokenSource(ctsForTimeout.Token, cancellationToken.Value);
             using (HttpResponseMessage response = await client.SendAsync(requestMessage
-                       , cancellationToken == null
-                           ? ctsForTimeout.Token
-                           : CancellationTokenSource.CreateLinkedTokenSource(ctsForTimeout.Token,
-                                   cancellationToken.Value)
-                               .Token))
+                       , linked?.Token ?? ctsForTimeout.Token))
             {
                 result.Status = response.StatusCode;
                 if (callBack != null)

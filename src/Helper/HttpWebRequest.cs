@@ -102,6 +102,7 @@ namespace Clarity.Framework.Helper
             // The container is created lazily and then kept, so cookies received by one call are
             // sent on later calls through this instance.
             Cookies ??= new CookieContainer();
+            ScopeCookies(url);
             return await RequestAsync(GetHttpClient(url, this.WebProxy, this.ClientCertificates)
                 , method
                 , url

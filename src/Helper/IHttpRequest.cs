@@ -54,6 +54,7 @@ namespace Clarity.Framework.Helper
 			// overloads are dropped from this object. Null is stored as given, and the next
 			// single-cookie SetCookie call creates a new empty container.
 			Cookies = cookieContainer;
+			UnscopedCookies.Clear();
 			// This does not call ResetClient, unlike the proxy and certificate setters.
 			return this;
 		}
@@ -101,11 +102,25 @@ namespace Clarity.Framework.Helper
 			{
 				// A null value is stored as an empty string, so SetCookie("id", null) adds a
 				// cookie named id with an empty value. No uri is given here, so the cookie is
-				// added with whatever domain the Cookie constructor leaves on it.
-				Cookies.Add(new Cookie(key, value ?? string.Empty));
+				// kept aside and each request adds it to Cookies for its own url.
+				UnscopedCookies.Add(new Cookie(key, value ?? string.Empty));
 			}
 			// This returns the same instance, so cookie calls can be chained with other setters.
 			return this;
+		}
+		/// <summary>
+		/// Cookies set by name and value, which have no domain until a request gives them its url.
+		/// </summary>
+		protected CookieCollection UnscopedCookies { get; } = new CookieCollection();
+		/// <summary>
+		/// Adds the cookies set by name and value to Cookies, scoped to the url about to be sent.
+		/// </summary>
+		protected void ScopeCookies(string url)
+		{
+			if (UnscopedCookies.Count > 0 && Uri.TryCreate(url, UriKind.Absolute, out var uri))
+			{
+				Cookies.Add(uri, UnscopedCookies);
+			}
 		}
 		/// <summary>
 		/// Cookies 容器

@@ -53,6 +53,8 @@ public class NetworkTests
         Assert.Equal("GET /next|sid=abc123|", (await client.GetAsync(server.Url + "next")).Msg);
         client.ResetClient().SetCookie(new Uri(server.Url), new Cookie("lang", "zh"));
         Assert.Equal("GET /next|lang=zh|", (await client.GetAsync(server.Url + "next")).Msg);
+        client.ResetClient().SetCookie("id", "7");
+        Assert.Equal("GET /next|id=7|", (await client.GetAsync(server.Url + "next")).Msg);
     }
 
     [Theory]
