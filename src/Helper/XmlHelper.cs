@@ -20,7 +20,7 @@ namespace Clarity.Framework.Helper
     /// </summary>
     public static class XmlHelper
     {
-        static readonly System.Collections.Concurrent.ConcurrentDictionary<(Type, string, bool), XmlSerializer> serializers = new();
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<(Type type, string root, bool isDeserializeAttribute), XmlSerializer> serializers = new();
 
         /// <summary>
         /// XmlDocument序列化为Xml字符串
@@ -172,8 +172,8 @@ namespace Clarity.Framework.Helper
                     // never unloaded, so one is kept for each type, root and attribute choice.
                     var serializer = serializers.GetOrAdd((type, root ?? type.Name, isDeserializeAttribute), key =>
                     {
-                        var created = new XmlSerializer(key.Item1, new XmlRootAttribute(key.Item2));
-                        if (key.Item3)
+                        var created = new XmlSerializer(key.type, new XmlRootAttribute(key.root));
+                        if (key.isDeserializeAttribute)
                         {
                             // Attributes the serializer does not recognise are copied onto a public
                             // property of the same name. The value is converted with
