@@ -146,7 +146,7 @@ namespace Clarity.Framework.Helper
             /// <summary>
             /// Starts at -1 so the first Get returns index 0.
             /// </summary>
-            int Order = -1;
+            int order = -1;
 
             public OrderConnectionBalancer()
             {
@@ -166,18 +166,16 @@ namespace Clarity.Framework.Helper
                 {
                     if (Data != null && Data.Count > 0)
                     {
-                        var Count = Data.Count;
-
-                        Order++;
+                        order++;
 
                         // Wraps back to 0 after the last entry. This also covers the list having
                         // fewer entries than at the previous call.
-                        if (Order >= Count || Order < 0)
+                        if (order >= Data.Count || order < 0)
                         {
-                            Order = 0;
+                            order = 0;
                         }
 
-                        return Data.ElementAt(Order).item;
+                        return Data[order].item;
                     }
 
                     // An empty balancer yields default(T) instead of throwing. Callers must check
@@ -245,29 +243,19 @@ namespace Clarity.Framework.Helper
                 {
                     if (Data != null && Data.Count > 0)
                     {
-                        var Count = Data.Count;
-
-                        var index = 0;
-
                         // The weights are read in the same order as Data, so the returned index
                         // maps straight back to an entry.
-                        var Weights = Data.Select(x => x.num).ToArray();
+                        var weights = Data.Select(x => x.num).ToArray();
 
                         // The rotation state is rebuilt only when the weight list changes,
                         // compared as comma-joined text. Rebuilding resets all states, so adding
                         // an entry restarts the rotation from scratch.
-                        if (weightRoundRobin == null || string.Join(",", weightRoundRobin.Weights) != string.Join(",", Weights))
+                        if (weightRoundRobin == null || string.Join(",", weightRoundRobin.Weights) != string.Join(",", weights))
                         {
-                            weightRoundRobin = new WeightRoundRobin(Weights);
-
-                            index = weightRoundRobin.Get();
-                        }
-                        else
-                        {
-                            index = weightRoundRobin.Get();
+                            weightRoundRobin = new WeightRoundRobin(weights);
                         }
 
-                        return Data.ElementAt(index).item;
+                        return Data[weightRoundRobin.Get()].item;
                     }
 
                     return default(T);
@@ -322,8 +310,7 @@ namespace Clarity.Framework.Helper
             /// </summary>
             public int Get(out int times)
             {
-                int idx;
-                int maxState = GetMaxState(_states, out idx);
+                int maxState = GetMaxState(_states, out int idx);
                 // A refill happens only when no state can still pay minWeight, meaning every share
                 // of the current round has been handed out.
                 if (maxState < minWeight)
@@ -343,8 +330,7 @@ namespace Clarity.Framework.Helper
 
             public int Get()
             {
-                int times;
-                return Get(out times);
+                return Get(out _);
             }
         }
     }
