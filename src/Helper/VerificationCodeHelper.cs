@@ -285,8 +285,8 @@ namespace Clarity.Framework.Helper
         /// <returns>验证码字符串，返回值待验证值</returns>
         private static (string, string) GetCodeStr(VerificationCodeChar valiCodeChar, int codeLength = 4)
         {
-            string valueString = "";
-            string verificationCodeString = "";
+            string code = "";
+            string value = "";
             // AddOrDiff and Calculation produce an arithmetic question. Every other kind draws
             // codeLength random symbols from a character set.
             if (valiCodeChar != VerificationCodeChar.AddOrDiff && valiCodeChar != VerificationCodeChar.Calculation)
@@ -318,79 +318,78 @@ namespace Clarity.Framework.Helper
                         // Symbols are picked with RandomNumberGenerator, so the code cannot be
                         // predicted from earlier codes, unlike System.Random.
                         int index = RandomNumberGenerator.GetInt32(0, words.Length);
-                        valueString += words[index];
+                        code += words[index];
                     }
                 }
-                if (valueString.Length > codeLength)
+                if (code.Length > codeLength)
                 {
-                    valueString = valueString.Remove(codeLength);
+                    code = code.Remove(codeLength);
                 }
                 // For symbol codes the drawn text and the answer are the same string.
-                verificationCodeString = valueString;
+                value = code;
             }
             else
             {
-                // Following the mapping in the comment, AddOrDiff picks only from the addition and
-                // subtraction types, while Calculation widens the range to include multiplication
-                // and division.
-                int tmpType = RandomHelper.RndNum(0, 2);//0=加法，1=减法，2=乘法，3=除法
+                // AddOrDiff picks only from the addition and subtraction types, while Calculation
+                // widens the range to include multiplication and division.
+                var calculation = (VerificationCalculationCode)RandomHelper.RndNum(0, 2);
                 if (valiCodeChar == VerificationCodeChar.Calculation)
                 {
-                    tmpType = RandomHelper.RndNum(0, 4);
+                    calculation = (VerificationCalculationCode)RandomHelper.RndNum(0, 4);
                 }
-                if (tmpType == 2 || tmpType == 3)
+                if (calculation == VerificationCalculationCode.Multiplication || calculation == VerificationCalculationCode.Division)
                 {
                     long num = RandomHelper.RndNumLength(codeLength);
                     int numTmp = RandomHelper.RndNum(2, 10);//随机的乘数或者除数
-                    if (tmpType == 2)
+                    if (calculation == VerificationCalculationCode.Multiplication)
                     {
                         // num is rounded down to a multiple of numTmp, and num2 is the other
                         // factor. Example with codeLength 2, num 10 and numTmp 7: num2 is 1 and
                         // num is 7.
-                        long num2 = (int)Math.Floor(((decimal)num / numTmp) * 1);
+                        long num2 = (int)Math.Floor((decimal)num / numTmp);
                         num = num2 * numTmp;
                         // num2 is raised until the product has exactly codeLength digits, so the
                         // answer length matches codeLength. In the example, 7 has one digit, so
                         // num2 becomes 2 and the answer is 14, shown as "2×7=?".
-                        while ((num.ToString() ?? "").Length != codeLength)
+                        while (num.ToString().Length != codeLength)
                         {
                             num2 = num2 + 1;
                             num = num2 * numTmp;
                         }
-                        valueString = num2 + "×" + numTmp + "=?";
-                        verificationCodeString = num + "";
+                        code = num2 + "×" + numTmp + "=?";
+                        value = num + "";
                     }
                     else
                     {
                         // The dividend is built as num times numTmp, so the division is always
                         // exact. Example with num 35 and numTmp 4: the text is "140÷4=?" and the
                         // answer is "35".
-                        valueString = num * numTmp + "÷" + numTmp + "=?";
-                        verificationCodeString = num + "";
+                        code = num * numTmp + "÷" + numTmp + "=?";
+                        value = num + "";
                     }
                 }
                 else
                 {
                     long num1 = RandomHelper.RndNumLength(codeLength);
                     long random = RandomHelper.RndNum(0, 10);
-                    if (tmpType == 1)//0=加法，1=减法,2=乘法，3=除法
+                    if (calculation == VerificationCalculationCode.Subtraction)
                     {
                         // The first operand is built from the answer plus a small number, so the
                         // question always evaluates back to num1. Example with num1 42 and random
                         // 5: the text is "47-5=?" and the answer is "42".
-                        valueString = (random + num1) + "-" + random + "=?";
-                        verificationCodeString = num1 + "";
+                        code = (random + num1) + "-" + random + "=?";
+                        value = num1 + "";
                     }
                     else
                     {
                         // Here the small number is subtracted first and then added back in the
                         // question. Example with num1 42 and random 5: the text is "37+5=?".
-                        valueString = (num1 - random) + "+" + random + "=?";
-                        verificationCodeString = num1 + "";
+                        code = (num1 - random) + "+" + random + "=?";
+                        value = num1 + "";
                     }
                 }
             }
-            return (valueString, verificationCodeString);
+            return (code, value);
         }
         private static SKBitmap CreatImagePng(string verificationCodeString, int intWidth, int intHeight, SKFont codeFont, SKColor bgColor, int intDispose, int intLine)
         {
@@ -442,14 +441,14 @@ namespace Clarity.Framework.Helper
                     paint.MeasureText(string.Join("", textValues.Select(x => x.Item1)), ref rectText);
                     var w = (int)(rectText.Width - rectText.Left);
                     var h = (int)(rectText.Height - rectText.Top);
-                    // rectText.Top is negative above the baseline, so _y is the ascent height in
-                    // pixels.
-                    var _y = (int)(0 - rectText.Top);
+                    // rectText.Top is negative above the baseline, so its negation is the ascent
+                    // height in pixels.
+                    var ascent = (int)-rectText.Top;
                     var pos = ImageManager.CalculatePosition(width, height, w, h, drawPosition, offset_x, offset_y);
                     // DrawText places text by its baseline, not its top edge. Shifting down by 1.5
                     // times the ascent keeps the glyphs inside the image rather than above the
                     // position that was worked out.
-                    pos.Y += _y * 1.5f;//需要向下移动一定的高度
+                    pos.Y += ascent * 1.5f;//需要向下移动一定的高度
 
                     var random = new Random(Guid.NewGuid().GetHashCode());
                     foreach (var text in textValues)
@@ -484,7 +483,7 @@ namespace Clarity.Framework.Helper
         /// <summary>
 		/// 生成带有干扰点的图片
 		/// </summary>
-		/// <param name="g">原始图片对象</param>
+		/// <param name="canvas">原始图片对象</param>
 		/// <param name="count">干扰点个数 </param>
 		/// <param name="width">原始图片宽</param>
 		/// <param name="height">图片高</param>
@@ -513,7 +512,7 @@ namespace Clarity.Framework.Helper
         /// <summary>
 		/// 生成带有干扰线的图片
 		/// </summary>
-		/// <param name="g">原始图片对象</param>
+		/// <param name="canvas">原始图片对象</param>
 		/// <param name="count">干扰线个数 </param>
 		/// <param name="width">原始图片宽</param>
 		/// <param name="height">图片高</param>
