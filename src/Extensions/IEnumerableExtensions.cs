@@ -41,21 +41,14 @@ public static class IEnumerableExtensions
         var result = default(T);
         if (elements != null)
         {
-            var isFirst = true;
             foreach (T element in elements)
             {
-                if (isFirst)
-                {
-                    result = element;
-                    isFirst = false;
-                    break;
-                }
+                result = element;
+                break;
             }
         }
         return result;
     }
-
-
 
     /// <summary>
     /// An iterator: nothing runs until it is enumerated. A null source yields a single null item

@@ -36,21 +36,14 @@ public static class IEnumerableTExtensions
         var result = default(T);
         if (elements != null)
         {
-            var isFirst = true;
             foreach (T element in elements)
             {
-                if (isFirst)
-                {
-                    result = element;
-                    isFirst = false;
-                    break;
-                }
+                result = element;
+                break;
             }
         }
         return result;
     }
-
-
 
     /// <summary>
     /// 添加一个值到末尾

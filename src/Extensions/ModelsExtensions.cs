@@ -9,8 +9,8 @@ public static class ModelsExtensions
     public static Dictionary<string, object?> ToDictionary<T>(this T @this) where T : class
     {
         var result = new Dictionary<string, object?>();
-        var t1 = @this.GetType();
-        var props = t1.GetProperties(BindingFlags.Instance | BindingFlags.Public); // 获得此模型的公共属性
+        var type = @this.GetType();
+        var props = type.GetProperties(BindingFlags.Instance | BindingFlags.Public); // 获得此模型的公共属性
         if (props != null)
         {
             foreach (var item in props)
@@ -37,14 +37,7 @@ public static class ModelsExtensions
             System.Reflection.PropertyInfo propertyInfo = @this.GetType().GetProperty(columnName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
             if (propertyInfo != null)
             {
-                try
-                {
-                    propertyInfo.SetValue(@this, value, null);
-                }
-                catch
-                {
-                    throw;
-                }
+                propertyInfo.SetValue(@this, value, null);
             }
         }
     }

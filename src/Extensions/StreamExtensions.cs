@@ -136,9 +136,9 @@ public static class StreamExtensions
 	public static async Task<byte[]> ReadAllBytesAsync(this Stream stream, CancellationToken? cancellationToken = null)
 	{
 		// The whole content is returned regardless of Position, and Position is left untouched.
-		if (stream is MemoryStream)
+		if (stream is MemoryStream memoryStream)
 		{
-			return ((MemoryStream)stream).ToArray();
+			return memoryStream.ToArray();
 		}
 
 		// A seekable stream is read from its start and its original position is restored only

@@ -46,7 +46,7 @@ internal struct StructTuple<TFirst, TSecond> : IEquatable<StructTuple<TFirst, TS
 	/// </summary>
 	/// <param name="obj">要比较的对象</param>
 	/// <returns>若两个<see cref="StructTuple{TFirst, TSecond}"/>相等则为true， 否则为false</returns>
-	public override bool Equals(object obj) => obj is StructTuple<TFirst, TSecond> && Equals((StructTuple<TFirst, TSecond>)obj);
+	public override bool Equals(object obj) => obj is StructTuple<TFirst, TSecond> other && Equals(other);
 
 	/// <summary>
 	/// 获取当前对象的Hash

@@ -61,7 +61,7 @@ namespace Clarity.Framework.Extensions
             var instance = New(type, args);
             // Returns default(T) instead of throwing when the created object is not a T or
             // creation returned null.
-            return instance is T ? (T)instance : default(T);
+            return instance is T result ? result : default(T);
         }
 
         /// <summary>

@@ -14,8 +14,7 @@ namespace Clarity.Framework.Extensions
             {
                 // Serializes as the static type T, not the runtime type, so a derived instance
                 // needs its type known to the serializer.
-                var lType = typeof(T);
-                var ser = new System.Xml.Serialization.XmlSerializer(lType);
+                var ser = new System.Xml.Serialization.XmlSerializer(typeof(T));
                 ser.Serialize(sw, obj);
                 sw.Close();
                 return sw.ToString();
