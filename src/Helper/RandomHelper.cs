@@ -27,13 +27,13 @@ public static class RandomHelper
             {
                 // 0..61 maps to '0'-'9', then 'A'-'Z', then 'a'-'z'; e.g. 10 becomes 'A' and 36
                 // becomes 'a'.
-                int _int32 = RndNum(0, 62);
-                if (_int32 < 10)
-                    c = (char)(48 + _int32);
-                else if (_int32 < 36)
-                    c = (char)(65 + _int32 - 10);
+                int index = RndNum(0, 62);
+                if (index < 10)
+                    c = (char)(48 + index);
+                else if (index < 36)
+                    c = (char)(65 + index - 10);
                 else
-                    c = (char)(97 + _int32 - 10 - 26);
+                    c = (char)(97 + index - 10 - 26);
             }
             sb.Append(c);
         }
@@ -45,11 +45,11 @@ public static class RandomHelper
     /// </summary>
     public static string RndDateTimeNum()
     {
-        Random _random = new Random(Guid.NewGuid().GetHashCode());
+        Random random = new Random(Guid.NewGuid().GetHashCode());
 
         string rndNum = DateTime.Now.ToString("yyyyMMddHHmmssffff");
         // The upper bound is exclusive, so the suffix is always five digits, 10000..99998.
-        rndNum += _random.Next(10000, 99999).ToString();
+        rndNum += random.Next(10000, 99999).ToString();
 
         return rndNum;
     }
@@ -58,10 +58,10 @@ public static class RandomHelper
     /// </summary>
     public static string RndTimeNum()
     {
-        Random _random = new Random(Guid.NewGuid().GetHashCode());
+        Random random = new Random(Guid.NewGuid().GetHashCode());
 
         string rndNum = DateTime.Now.ToString("HHmmssffff");
-        rndNum += _random.Next(10000, 99999).ToString();
+        rndNum += random.Next(10000, 99999).ToString();
 
         return rndNum;
     }
@@ -101,11 +101,11 @@ public static class RandomHelper
     /// <returns>随机数</returns>
     public static long RndNumLength(int length)
     {
-        Random _random = new Random(Guid.NewGuid().GetHashCode());
+        Random random = new Random(Guid.NewGuid().GetHashCode());
 
         // Yields 0 up to 10^length - 1 and is not zero-padded, so fewer than length digits can
         // come back.
-        return Convert.ToInt64(Math.Floor(_random.NextDouble() * Math.Pow(10.0, length)));
+        return Convert.ToInt64(Math.Floor(random.NextDouble() * Math.Pow(10.0, length)));
     }
 
     /// <summary>

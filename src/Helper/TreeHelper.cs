@@ -21,12 +21,12 @@ public class TreeHelper<T>(
     }
 
     public TreeHelper(Action<StringBuilder, T, string, int> covertModelToString,
-        TreeHelper<T>? menustyle = null) : this((item) => covertModelToString.Invoke(arg1: item.Builder, arg2: item.Parent, arg3: item.ChildString, arg4: item.Index), menustyle) { }
+        TreeHelper<T>? menustyle = null) : this((item) => covertModelToString.Invoke(item.Builder, item.Parent, item.ChildString, item.Index), menustyle) { }
 
     public TreeHelper(Action<StringBuilder, T, string, int, int> covertModelToString, TreeHelper<T>? menustyle = null) :
-        this((item) => covertModelToString.Invoke(arg1: item.Builder, arg2: item.Parent, arg3: item.ChildString, arg4: item.Index, arg5: item.Count), menustyle) { }
+        this((item) => covertModelToString.Invoke(item.Builder, item.Parent, item.ChildString, item.Index, item.Count), menustyle) { }
 
-    public TreeHelper(Action<StringBuilder, T, string, int, int, int> covertModelToString, TreeHelper<T>? menustyle = null) : this((item) => covertModelToString.Invoke(arg1: item.Builder, arg2: item.Parent, arg3: item.ChildString, arg4: item.Index, arg5: item.Count, arg6: item.Deep), menustyle) { }
+    public TreeHelper(Action<StringBuilder, T, string, int, int, int> covertModelToString, TreeHelper<T>? menustyle = null) : this((item) => covertModelToString.Invoke(item.Builder, item.Parent, item.ChildString, item.Index, item.Count, item.Deep), menustyle) { }
 
     /// <summary>
     /// Style used for children. If it is null, children reuse this style, so the last style in the

@@ -35,7 +35,7 @@ namespace Clarity.Framework.Helper
             using (GifManager manager = new GifManager(intWidth, intHeight))
             {
                 manager.SetDelay(intDelay);
-                // Per the existing note, a repeat count of 0 makes the GIF loop without end.
+                // A repeat count of 0 makes the GIF loop without end.
                 manager.SetRepeat(0);//重复播放
                 // At least one frame is always added, even when the caller passes 0 or a negative
                 // count.
