@@ -351,25 +351,22 @@ public static class TimeHelper {
     /// <param name="ms"></param>  
     /// <returns></returns>  
     public static string MilliSecondToTimeString(this long ms) {
-        const int msec = 1000;
-        const int secoend = msec * 60;
-        const int hour = secoend * 60;
+        const int second = 1000;
+        const int minute = second * 60;
+        const int hour = minute * 60;
         const int day = hour * 24;
         // Example: 90061000 ms is 1 day, 1 h, 1 min and 1 s, giving "01 天 01 小时 01 分 01 秒".
         var days = ms / day;
         var hours = (ms - (days * day)) / hour;
-        var minutes = (ms - (days * day) - (hours * hour)) / secoend;
-        var secoends = (ms - (days * day) - (hours * hour) - (minutes * secoend)) / msec;
-        var mSecoends = ms - (days * day) - (hours * hour) - (minutes * secoend) - (secoends * msec);
+        var minutes = (ms - (days * day) - (hours * hour)) / minute;
+        var seconds = (ms - (days * day) - (hours * hour) - (minutes * minute)) / second;
 
         // Parts are padded to two digits only; 10 or more prints as is.
         var day_str = days >= 10 ? days.ToString() : ("0" + days);
         var hour_str = hours >= 10 ? hours.ToString() : ("0" + hours);
         var minute_str = minutes >= 10 ? minutes.ToString() : ("0" + minutes);
-        var secoend_str = secoends >= 10 ? secoends.ToString() : ("0" + secoends);
-        var mSecoend_str = mSecoends >= 10 ? mSecoends.ToString() : ("0" + mSecoends);
-        mSecoend_str = mSecoends >= 100 ? mSecoend_str : ("0" + mSecoend_str);
-        return string.Format("{0} 天 {1} 小时 {2} 分 {3} 秒", day_str, hour_str, minute_str, secoend_str);
+        var second_str = seconds >= 10 ? seconds.ToString() : ("0" + seconds);
+        return string.Format("{0} 天 {1} 小时 {2} 分 {3} 秒", day_str, hour_str, minute_str, second_str);
     }
 
     /// <summary>  
