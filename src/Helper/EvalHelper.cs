@@ -257,13 +257,13 @@ public static class EvalHelper
             // The generated class has the default public constructor, so CreateInstance works. The
             // method is static, and the instance only gives access to its type.
             object? classInstance = assembly.CreateInstance($"{nameSpace}.{className}");
-            MethodInfo? evalType = classInstance?.GetType().GetMethod(evalName);
-            if (evalType != null)
+            MethodInfo? evalMethod = classInstance?.GetType().GetMethod(evalName);
+            if (evalMethod != null)
             {
                 // Exceptions thrown by the evaluated code are not caught. Invoke rethrows them
                 // wrapped in TargetInvocationException, so a false key means only a compile
                 // failure or a method that was not found.
-                return new KeyValuePair<bool, object?>(true, evalType.Invoke(classInstance, null));
+                return new KeyValuePair<bool, object?>(true, evalMethod.Invoke(classInstance, null));
             }
         }
         return new KeyValuePair<bool, object?>(false, null);
@@ -276,14 +276,14 @@ public static class EvalHelper
 
     public static byte[] CreatBytes(string assemblyName, string code, params Assembly[] assemblieList)
     {
-        using MemoryStream builderString = new();
+        using MemoryStream memoryStream = new();
         // The emitted image is only returned on success. Otherwise the result is null and the
         // diagnostics are lost.
-        EmitResult emitResult = CreatCSharpCompilation(assemblyName, code, assemblieList).Emit(builderString);
+        EmitResult emitResult = CreatCSharpCompilation(assemblyName, code, assemblieList).Emit(memoryStream);
 
         if (emitResult.Success)
         {
-            return builderString.ToArray();
+            return memoryStream.ToArray();
         }
         return null;
     }
@@ -301,7 +301,7 @@ public static class EvalHelper
 
     private static CSharpCompilation CreatCSharpCompilation(string assemblyName, string code, IList<Assembly> assemblieList)
     {
-        var st = CSharpSyntaxTree.ParseText(code);
+        var syntaxTree = CSharpSyntaxTree.ParseText(code);
         var metadataReferences = new List<MetadataReference>();
         if (assemblieList != null)
         {
@@ -316,7 +316,7 @@ public static class EvalHelper
 
         // The output is always a library. Only the given assemblies are referenced, so code that
         // needs any other assembly will not compile.
-        return CSharpCompilation.Create(assemblyName, null, null, null).WithOptions(new(OutputKind.DynamicallyLinkedLibrary)).AddReferences(metadataReferences).AddSyntaxTrees(st);
+        return CSharpCompilation.Create(assemblyName, null, null, null).WithOptions(new(OutputKind.DynamicallyLinkedLibrary)).AddReferences(metadataReferences).AddSyntaxTrees(syntaxTree);
     }
 
     public static bool CreatDLL(string filePath, string assemblyName, string code)

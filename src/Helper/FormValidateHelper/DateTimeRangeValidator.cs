@@ -10,14 +10,14 @@ namespace Clarity.Framework.Helper.FormValidateHelper
     /// </summary>
     public class DateTimeRangeValidator : IFormValidator<DateTime>
     {
-        //
-        // 摘要:
-        //     最小值
+        /// <summary>
+        /// 最小值
+        /// </summary>
         public DateTime Min { get; set; } = DateTime.MinValue;
 
-        //
-        // 摘要:
-        //     最大值
+        /// <summary>
+        /// 最大值
+        /// </summary>
         public DateTime Max { get; set; } = DateTime.MaxValue;
 
         public override async Task<bool> Validate(object value)
