@@ -23,10 +23,10 @@ namespace Clarity.Framework.Helper
                 var source = @this.Trim().ConvertToSimplifiedChinese();
                 for (int i = 0; i < source.Length; i++)
                 {
-                    var lettre = GetPinyin(source[i]);
-                    if (!string.IsNullOrEmpty(lettre))
+                    var letter = GetPinyin(source[i]);
+                    if (!string.IsNullOrEmpty(letter))
                     {
-                        sb.Append(lettre[0]);
+                        sb.Append(letter[0]);
                         sb.Append(split);
                     }
                 }
@@ -48,10 +48,10 @@ namespace Clarity.Framework.Helper
                 var source = @this.Trim().ConvertToSimplifiedChinese();
                 for (int i = 0; i < source.Length; i++)
                 {
-                    var lettre = GetPinyin(source[i]);
-                    if (!string.IsNullOrEmpty(lettre))
+                    var letter = GetPinyin(source[i]);
+                    if (!string.IsNullOrEmpty(letter))
                     {
-                        s.Append(lettre);
+                        s.Append(letter);
                     }
                     s.Append(split);
                 }

@@ -118,18 +118,18 @@ namespace Clarity.Framework.Helper
         /// <param name="path"></param>
         public static void EnsureParentDirectory(string path)
         {
-            string ParentPath = FileHelper.MapPath(path);
+            string parentPath = FileHelper.MapPath(path);
             // A mapped path ending in a separator is taken as a folder and created itself.
             // Otherwise it is taken as a file, and its parent folder is created.
-            if (!ParentPath.EndsWith(FileHelper.DirectorySeparatorChar))
+            if (!parentPath.EndsWith(FileHelper.DirectorySeparatorChar))
             {
                 //如果是文件
-                ParentPath = System.IO.Directory.GetParent(ParentPath)?.FullName ?? "";
+                parentPath = System.IO.Directory.GetParent(parentPath)?.FullName ?? "";
             }
             // CreateDirectory also creates any missing intermediate folders.
-            if (!System.IO.Directory.Exists(ParentPath))
+            if (!System.IO.Directory.Exists(parentPath))
             {
-                System.IO.Directory.CreateDirectory(ParentPath);
+                System.IO.Directory.CreateDirectory(parentPath);
             }
         }
         /// <summary>

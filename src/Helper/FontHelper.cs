@@ -27,8 +27,7 @@ namespace Clarity.Framework.Helper {
             using (var mem = new MemoryStream(Resources.AlibabaPuHuiTiRegular))
             {
                 // Face index 0 is the first face in the embedded font file.
-                var typeface = SKFontManager.Default.CreateTypeface(mem, 0);
-                return typeface;
+                return SKFontManager.Default.CreateTypeface(mem, 0);
             }
         }
 

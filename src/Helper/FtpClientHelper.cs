@@ -22,8 +22,7 @@ namespace Clarity.Framework.Helper
         {
             // Nothing is checked here: host, credentials, port, config and logger go to FluentFTP
             // unchanged.
-            var FtpClient = new FluentFTP.FtpClient(remoteHost, remoteUser, remotePass, remotePort, ftpConfig, logger);
-            return FtpClient;
+            return new FluentFTP.FtpClient(remoteHost, remoteUser, remotePass, remotePort, ftpConfig, logger);
         }
         /// <summary>
         /// 获取FtpClient
@@ -35,8 +34,7 @@ namespace Clarity.Framework.Helper
         /// <param name="logger"></param>
         public static FluentFTP.FtpClient GetClient(string remoteHost, System.Net.NetworkCredential credentials, int remotePort = 0, FluentFTP.FtpConfig config = null, FluentFTP.IFtpLogger logger = null)
         {
-            var FtpClient = new FluentFTP.FtpClient(remoteHost, credentials, remotePort, config, logger);
-            return FtpClient;
+            return new FluentFTP.FtpClient(remoteHost, credentials, remotePort, config, logger);
         }
     }
 }

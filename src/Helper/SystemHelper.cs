@@ -223,7 +223,7 @@ public static class SystemHelper
             IPv4InterfaceStatistics stats = networkInterface.GetIPv4Statistics();
             long currentSent = stats.BytesSent;
             long currentReceived = stats.BytesReceived;
-            return await Task.Run((Func<(long, long)>)(() =>
+            return await Task.Run(() =>
             {
                 // The 4000 ms sleep runs on a pool thread, and the result is bytes over four
                 // seconds, not per second; for example, 8,000,000 sent bytes over the interval is
@@ -232,7 +232,7 @@ public static class SystemHelper
                 IPv4InterfaceStatistics stats = networkInterface.GetIPv4Statistics();
                 // Returns (sent delta, received delta) in that order.
                 return (stats.BytesSent - currentSent, stats.BytesReceived - currentReceived);
-            }));
+            });
         }
         return (0, 0);
     }
