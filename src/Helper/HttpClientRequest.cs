@@ -105,13 +105,13 @@ public class HttpClientRequest : IHttpRequest
             httpClientHandler.ClientCertificates.AddRange(certificates);
         }
 
-        HttpClient temp = new(new HttpHandlerCustom(httpClientHandler));
+        HttpClient client = new(new HttpHandlerCustom(httpClientHandler));
         // Timing is left to the per-request token in RequestAsync, so each call can apply the
         // current TimeOut instead of one value fixed when the client is built.
-        temp.Timeout = Timeout.InfiniteTimeSpan;
-        temp.DefaultRequestHeaders.Add("user-agent", HttpHelper.GetNormalRandomUserAgent());
-        temp.DefaultRequestHeaders.Add("KeepAlive", "false");
-        return temp;
+        client.Timeout = Timeout.InfiniteTimeSpan;
+        client.DefaultRequestHeaders.Add("user-agent", HttpHelper.GetNormalRandomUserAgent());
+        client.DefaultRequestHeaders.Add("KeepAlive", "false");
+        return client;
     }
 
     ///<inheritdoc cref="HttpClient" />

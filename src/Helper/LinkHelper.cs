@@ -33,10 +33,10 @@ public class LinkHelper {
 
     //获取HTML字符串-连接地址
     public static string GetLink(string title, string url, string target = "", string className = "", string tips = "", string path = "") {
-        string tmp = GetLinkUrl(path, url);
+        string href = GetLinkUrl(path, url);
         // Every inserted value is HTML-encoded, including the href; the title attribute is always
         // written, even when tips is empty.
-        return string.Format("<a href=\"{1}\"{2}{3} title=\"{4}\">{0}</a>", WebUtility.HtmlEncode(title), WebUtility.HtmlEncode(tmp),
+        return string.Format("<a href=\"{1}\"{2}{3} title=\"{4}\">{0}</a>", WebUtility.HtmlEncode(title), WebUtility.HtmlEncode(href),
             string.IsNullOrEmpty(target) ? "" : (" target=\"" + WebUtility.HtmlEncode(target) + "\" "),
             string.IsNullOrEmpty(className) ? "" : (" class=\"" + WebUtility.HtmlEncode(className) + "\" "), WebUtility.HtmlEncode(tips));
     }
@@ -66,27 +66,27 @@ public class LinkHelper {
     /// <returns></returns>
     public static string GetImage(string defaultShowImg, string mouseOverImg = "", string className = "", int width = 0, int height = 0, string tipSrc = "") {
 
-        string imgwidth = "";
+        string resizeHandler = "";
         // The resize handler is added only when both sizes are positive; DrawImage must exist in
         // the page's script.
         if(width > 0 && height > 0) {
-            imgwidth = string.Format(" onload=\"javascript:DrawImage(this,{0},{1});\" ", width, height);
+            resizeHandler = string.Format(" onload=\"javascript:DrawImage(this,{0},{1});\" ", width, height);
         }
 
         if(string.IsNullOrWhiteSpace(defaultShowImg)) {
             // A blank source still renders a hidden img so the class and tip stay in the markup.
             return string.Format("<img src=\"\" border=\"0\" class=\"{0}\" onerror=\"javascript:this.style.display='none';this.onerror=null;\" style=\"display:none;\" {1} qtipsrc=\"{2}\">", WebUtility.HtmlEncode(className),
-            imgwidth, WebUtility.HtmlEncode(tipSrc));
+            resizeHandler, WebUtility.HtmlEncode(tipSrc));
         }
 
         if(string.IsNullOrWhiteSpace(mouseOverImg)) {
             return string.Format("<img border=\"0\" class=\"{0}\" onerror=\"javascript:this.style.display='none';this.onerror=null;\" {1} src=\"{2}\" qtipsrc=\"{3}\">",
-                WebUtility.HtmlEncode(className), imgwidth, WebUtility.HtmlEncode(defaultShowImg), WebUtility.HtmlEncode(tipSrc));
+                WebUtility.HtmlEncode(className), resizeHandler, WebUtility.HtmlEncode(defaultShowImg), WebUtility.HtmlEncode(tipSrc));
         } else {
             // Mouse-out restores the default image, so defaultShowImg is encoded once for src and
             // once for script use.
             return string.Format("<img border=\"0\" class=\"{0}\" onerror=\"javascript:this.style.display='none';this.onerror=null;\" {1} src=\"{2}\" onMouseOver=\"javascript:this.src='{3}';\" onMouseOut=\"javascript:this.src='{5}';\" qtipsrc=\"{4}\">",
-                WebUtility.HtmlEncode(className), imgwidth, WebUtility.HtmlEncode(defaultShowImg), EncodeScriptAttribute(mouseOverImg), WebUtility.HtmlEncode(tipSrc), EncodeScriptAttribute(defaultShowImg));
+                WebUtility.HtmlEncode(className), resizeHandler, WebUtility.HtmlEncode(defaultShowImg), EncodeScriptAttribute(mouseOverImg), WebUtility.HtmlEncode(tipSrc), EncodeScriptAttribute(defaultShowImg));
         }
     }
 }
